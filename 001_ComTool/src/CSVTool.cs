@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+using System.Data;
+using System.IO;
+
+namespace ComTool
+{
+	/// <summary>
+	/// CSVファイルを読み込み
+	/// </summary>
+	public static class CSVTool
+	{
+		public static Encoding	Encoding	{ get;set; } = Encoding.GetEncoding("Shift_JIS");
+		public static string	NewLine		{ get;set; } = Environment.NewLine;
+		/// <summary>
+		/// CSVファイル１行の列分解
+		/// </summary>
+		public static List<string> Split( string line )
+		{
+			var aList = new List<string>();
+			string aValue;
+			var aText = string.Copy(line);
+			while (aText.Trim() != "" ) {
+				int i1 = aText.IndexOf("\"");
+				// Searching from index 1 finds the closing quote only when the opening quote is at
+				// position 0.
+				int i2 = aText.IndexOf("\"",1);
+				int i3 = aText.IndexOf(",");
+				if (i3 == 0) {
+					aValue = "";
+					aText = aText.Substring(1);
+				} else if (i1 < 0) {
+					if (i3 < 0) {
+						aValue = aText;
+						aText = "";
+					} else {
+						aValue = aText.Substring(0,i3);
+						aText = aText.Substring(i3+1);
+					}
+				} else if (i3 < i1 && i3 >= 0) {
+					aValue = aText.Substring(0,i3);
+					aText = aText.Substring(i3+1);
+				} else {
+					if (i2 == i1 + 1 ) {
+						aValue = "";
+					} else {
+						aValue = aText.Substring( i1 + 1, i2-i1-1);
+					}
+					// Skips the closing quote and, if present, the following comma.
+					if (i3 < 0 || aText.Length < i2+2) {
+						aText = aText.Substring(i2+1);
+					} else {
+						aText = aText.Substring(i2+2);
+					}
+				}
+				aList.Add(aValue.Trim());
+			}
+			return aList;
+		}
+		/// <summary>
+		/// CSVファイルをDataTableに読み込む(ヘッダ，フッタスキップ付き)
+		/// </summary>
+		/// <param name="table"> 列の型設定済みのDataTable</param>
+		public static DataTable Load(DataTable table, string aPath, int aHeaderSkip , int aFooterSkip)
+		{
+			// Existing rows are cleared, but the columns and their types must already be set up by
+			// the caller.
+			table.Clear();
+			using (FileStream fs = new FileStream(aPath, FileMode.Open, FileAccess.Read, FileShare.Read))
+			using (StreamReader sr = new StreamReader(fs,Encoding)) {
+				var aList = new List<string>();
+				string aLine = null;
+				for (int i = 0; i < aHeaderSkip; i++) {
+					aLine = sr.ReadLine();
+				}
+				// The whole file is buffered so that the footer lines can be dropped from the end.
+				while ((aLine = sr.ReadLine()) != null) {
+					aList.Add(aLine);
+				}
+				for (int i = 0; i < aList.Count - aFooterSkip; i++ ) {
+					aLine = aList[i].ToString();
+					var token = Split(aLine);
+					// Extra tokens are ignored, and missing or empty tokens leave the column at
+					// its default, usually DBNull.
+					int length = Math.Min(table.Columns.Count, token.Count);
+					DataRow row = table.NewRow();
+					for (int n = 0; n < length; n++) {
+						if (token[n] != "") {
+							row[n] = token[n];
+						}
+					}
+					table.Rows.Add(row);
+				}
+			}
+			return table;
+		}
+
+		/// <summary>
+		/// CSVファイルをDataTableに読み込む(ヘッダ行数付き)
+		/// </summary>
+		public static DataTable Load(DataTable table, string aPath, int aSkip)
+		{
+			return Load(table, aPath, aSkip, 0);
+		}
+
+		/// <summary>
+		/// CSVファイルをDataTableに読み込む
+		/// </summary>
+		public static DataTable Load(DataTable table, string aPath)
+		{
+			return Load(table, aPath, 0);
+		}
+		/// <summary>
+		/// DataTableの内容をCSVへ保存
+		/// </summary>
+		public static void Save(DataTable table, string aPath)
+		{
+			using (StreamWriter sw = new StreamWriter(aPath, false, Encoding)) {
+				sw.NewLine = NewLine;
+				int count = table.Columns.Count;
+				foreach (DataRow row in table.Rows) {
+					for (int i = 0; i < count; i++) {
+						if (i>0) sw.Write(",");
+						// Every field is quoted but inner quotes are not escaped, so values
+						// containing quotes or commas will not read back correctly through Split.
+						sw.Write("\"{0}\"",row[i]);
+					}
+					sw.WriteLine();
+				}
+			}
+		}
+		/// <summary>
+		/// DataViewの内容をCSVファイルへ保存
+		/// </summary>
+		public static void Save(DataView view, string aPath)
+		{
+			using (StreamWriter sw = new StreamWriter(aPath,false,Encoding)) {
+				sw.NewLine = NewLine;
+				int count = view.Table.Columns.Count;
+				for (int i = 0; i < view.Count; i++ ) {
+					var row = view[i];
+					for (int j = 0; j < count; j++ ) {
+						if (j>0) sw.Write(",");
+						sw.Write("\"{0}\"",row[j]);
+					}
+					sw.WriteLine();
+				}
+			}
+		}
+	}
+}

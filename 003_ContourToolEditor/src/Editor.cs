@@ -1,5 +1,5 @@
 using ContourTool.Data;
-using MethodInfo;
+using static ContourTool.Editor.MethodInfo;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

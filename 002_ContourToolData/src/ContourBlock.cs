@@ -1131,9 +1131,8 @@ namespace ContourTool.Data
         //
         public void DeletePoints(List<int[]> aContourPointIndexes)
         {
-            // int[] does not implement IComparable, so List.Sort with the default comparer throws
-            // when two or more entries have to be compared.
-            aContourPointIndexes.Sort();
+            // Sorted by contour index, then point index, as Editor keys the same points.
+            aContourPointIndexes.Sort((x, y) => x[0] != y[0] ? x[0].CompareTo(y[0]) : x[1].CompareTo(y[1]));
             // Removing from the back keeps the indexes of points still to be removed from
             // shifting.
             for (int i = aContourPointIndexes.Count - 1; i >= 0; i--) {

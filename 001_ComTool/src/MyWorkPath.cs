@@ -10,7 +10,7 @@ namespace ComTool
 	/// </summary>
 	public class MyWorkPath
 	{
-		static readonly string SettingFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ComTool");
+		internal static readonly string SettingFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ComTool");
 		static readonly string SettingFile = Path.Combine(SettingFolder, "WorkPath.txt");
 
 		public MyWorkPath()

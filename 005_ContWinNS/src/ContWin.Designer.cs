@@ -96,6 +96,7 @@ namespace ContWin_NS{
             // 
             this.aEditContourMenuItem.Index = 0;
             resources.ApplyResources(this.aEditContourMenuItem, "aEditContourMenuItem");
+            this.aEditContourMenuItem.Click += new System.EventHandler(this.aEditMenuItem_Click);
             // 
             // aRotateContourMenuItem
             // 

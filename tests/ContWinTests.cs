@@ -1,0 +1,180 @@
+using System;
+using System.IO;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using ComTool;
+using ContWin_NS;
+using EditGridTool;
+using Xunit;
+using static FormHelper;
+
+public class ContWinTests
+{
+	static readonly Encoding ShiftJis = Encoding.GetEncoding("Shift_JIS");
+
+	// the culture that ContWin hands its dialogs
+	public ContWinTests()
+	{
+		Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("ja-JP");
+	}
+
+	static string TempFolder()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(folder);
+		return folder;
+	}
+
+	// two horizontal lines: 10 along y = 0 and 20 along y = 100, from x = 0 to 100
+	static string TwoLineContourFile(string folder)
+	{
+		string path = Path.Combine(folder, "two.con");
+		File.WriteAllText(path, "    2 1 10\n0 0\n100 0\n    2 1 20\n0 100\n100 100\n", ShiftJis);
+		return path;
+	}
+
+	static string[] PlotControlLines(Form form)
+	{
+		return File.ReadAllLines(Get<string>(form, "myPlotCtlPath"), ShiftJis);
+	}
+
+	[Fact]
+	public void TheWindowBehindTheLicenceListsItsNineJobsAndMenus()
+	{
+		using (var window = new ContWin("ja-JP")) {
+			var list = Get<ListView>(window, "aListView");
+			Assert.Equal(9, list.Items.Count);
+			Assert.Equal("コンター編集", list.Items[0].Text);
+			Assert.Equal("作業フォルダ設定", list.Items[8].Text);
+			Assert.Equal(2, list.Items[5].SubItems.Count);
+			Assert.Equal(new[] { "ファイル(&F)", "処理(&E)", "ヘルプ(&H)" }, window.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text));
+			Assert.Equal(11, window.Menu.MenuItems[1].MenuItems.Count);
+			Assert.Equal("-", window.Menu.MenuItems[1].MenuItems[5].Text);
+		}
+	}
+
+	[Fact]
+	public void TheSavedWorkFolderIsTheIniFolderContWinHandsOn()
+	{
+		var saved = new MyWorkPath().WorkFolderPath;
+		string folder = TempFolder();
+		try {
+			using (var dialog = new SettingFolder()) {
+				dialog.Show();
+				SetText(dialog, "aFolderTextBox", folder);
+				Click(dialog, "aOKButton_Click");
+			}
+			using (var window = new ContWin("ja-JP")) {
+				Assert.Equal(folder, window.myIniFolderPath);
+				Assert.Equal(folder, window.myWorkFolderPath);
+			}
+			using (var dialog = new SettingFolder()) {
+				dialog.Show();
+				SetText(dialog, "aFolderTextBox", Path.Combine(folder, "none"));
+				Assert.Equal(new[] { "フォルダ名が間違っています。" }, Messages(() => Click(dialog, "aOKButton_Click")));
+			}
+			Assert.Equal(folder, new MyWorkPath().WorkFolderPath);
+		} finally {
+			new MyWorkPath { WorkFolderPath = saved }.Save();
+		}
+	}
+
+	[Fact]
+	public void VersionInfoShowsTheProductName()
+	{
+		using (var dialog = new VersionInfo()) {
+			dialog.Show();
+			Assert.StartsWith("コンター処理ライブラリ Ver.", Get<Label>(dialog, "aLabel1").Text);
+			Assert.Equal("ユーザー名", Get<Label>(dialog, "aTitleLabel1").Text);
+		}
+	}
+
+	[Fact]
+	public void DrawContourWritesThePlotControlFileFromItsInputs()
+	{
+		string folder = TempFolder();
+		string contour = TwoLineContourFile(folder);
+		using (var dialog = new DrawContour { IniFolderPath = folder, WorkFolderPath = folder }) {
+			dialog.Show();
+			SetText(dialog, "aContourTextBox", contour);
+			Assert.Equal("100", Get<TextBox>(dialog, "aYMaxTextBox").Text);
+			SetText(dialog, "aTitieTextBox", "試験図");
+			Get<RadioButton>(dialog, "aA3PRadioButton").Checked = true;
+			Click(dialog, "aAutoScaleButton_Click");
+			Assert.Equal("390", Get<TextBox>(dialog, "aScaleTextBox").Text);
+			Get<ListView>(dialog, "aContourValueListView").Items[1].Checked = false;
+			Call(dialog, "SaveControlFile");
+			var lines = PlotControlLines(dialog);
+			Assert.Equal(new[] { "ja", "1", contour, "         4", "試験図" }, lines.Take(5));
+			Assert.Equal("         0       100         0       100", lines[6]);
+			Assert.Equal("       390", lines[7]);
+			Assert.Equal(new[] { "         2", "         1        10", "         0        20" }, lines.Skip(12));
+		}
+	}
+
+	[Fact]
+	public void DrawGridAndDrawColorWriteTheSameControlFileForTheirGrid()
+	{
+		string folder = TempFolder();
+		string grid = Path.Combine(folder, "g.mdt");
+		var dep = new float[4, 3, 1];
+		GridFiler.SaveMdt(grid, 4, 3, "", 0, 0, 10, dep, 2, "{0,8:f2}");
+		string colors = Path.Combine(folder, "c.col");
+		File.WriteAllText(colors, "1\n");
+		foreach (var dialog in new DrawGrid[] { new DrawGrid(), new DrawColor() }) {
+			using (dialog) {
+				dialog.IniFolderPath = folder;
+				dialog.Show();
+				SetText(dialog, "aGridTextBox", grid);
+				SetText(dialog, "aColorTextBox", colors);
+				Assert.Equal("4", Get<TextBox>(dialog, "aXMaxTextBox").Text);
+				Click(dialog, "aAutoScaleButton_Click");
+				Call(dialog, "SaveControlFile");
+				var lines = PlotControlLines(dialog);
+				bool color = dialog is DrawColor;
+				Assert.Equal(color ? "3" : "2", lines[1]);
+				Assert.Equal(grid, lines[2]);
+				Assert.Equal("         1         4         1         3", lines[6]);
+				Assert.Equal("       177", lines[7]);
+				Assert.Equal("         0", lines[12]);
+				Assert.Equal(color ? 14 : 13, lines.Length);
+				if (color) Assert.Equal(colors, lines[13]);
+			}
+		}
+	}
+
+	[Fact]
+	public void ContourToGridMakesAGridBetweenItsLinesAndRefusesABlankMesh()
+	{
+		string folder = TempFolder();
+		string grid = Path.Combine(folder, "out.mdt");
+		using (var dialog = new ContourToGrid { IniFolderPath = folder }) {
+			dialog.Show();
+			SetText(dialog, "aContourTextBox", TwoLineContourFile(folder));
+			Assert.Equal("100", Get<TextBox>(dialog, "aEndYTextBox").Text);
+			SetText(dialog, "aGridTextBox", grid);
+			Assert.Equal(new[] { "「メッシュサイズ」を入力してください。" }, Messages(() => Click(dialog, "aOKButton_Click")));
+			Assert.False(File.Exists(grid));
+
+			SetText(dialog, "aMeshTextBox", "25");
+			SetText(dialog, "aEndXTextBox", "125");
+			Click(dialog, "aOKButton_Click");
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
+		}
+		var dep = new float[6, 10, 1];
+		int nx, ny, keta;
+		string name;
+		float xorg, yorg, dx;
+		Assert.True(GridFiler.LoadMdt(grid, out nx, out ny, out name, out xorg, out yorg, out dx, dep, out keta));
+		Assert.Equal(new object[] { 6, 5, "two.con", 25f }, new object[] { nx, ny, name, dx });
+		Assert.Equal(10f, dep[2, 0, 0]);
+		Assert.Equal(20f, dep[2, 4, 0]);
+		Assert.Equal(15f, dep[2, 2, 0]);
+		Assert.InRange(dep[1, 1, 0], 10.01f, dep[1, 2, 0] - 0.01f);
+		// x = 125 lies outside the contours
+		Assert.Equal(-999f, dep[5, 2, 0]);
+	}
+}

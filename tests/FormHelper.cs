@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+/// <summary>
+/// Reaches a form's controls and handlers as its own code does, and answers the message boxes it
+/// shows so that a test does not wait on them.
+/// </summary>
+static class FormHelper
+{
+	const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+	public static T Get<T>(object o, string name)
+	{
+		for (var t = o.GetType(); t != null; t = t.BaseType) {
+			var f = t.GetField(name, Any);
+			if (f != null) return (T)f.GetValue(o);
+			var p = t.GetProperty(name, Any);
+			if (p != null) return (T)p.GetValue(o);
+		}
+		throw new MissingMemberException(o.GetType().Name, name);
+	}
+
+	public static void SetText(object form, string name, string text) { Get<Control>(form, name).Text = text; }
+
+	public static object Call(object o, string name, params object[] args)
+	{
+		for (var t = o.GetType(); t != null; t = t.BaseType) {
+			var m = t.GetMethod(name, Any);
+			if (m != null) {
+				try { return m.Invoke(o, args); }
+				catch (TargetInvocationException e) { throw e.InnerException; }
+			}
+		}
+		throw new MissingMethodException(o.GetType().Name, name);
+	}
+
+	public static void Click(object form, string handler) { Call(form, handler, null, EventArgs.Empty); }
+
+	/// <summary>Runs the action and returns the texts of the message boxes it showed, each answered with its default button.</summary>
+	public static List<string> Messages(Action action)
+	{
+		var texts = new List<string>();
+		var timer = new Timer { Interval = 100 };
+		timer.Tick += (s, e) => {
+			foreach (var f in Application.OpenForms.Cast<Form>().ToList()) {
+				if (f.GetType().Name != "MessageBoxForm") continue;
+				texts.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+				f.Close();
+			}
+		};
+		timer.Start();
+		try { action(); Application.DoEvents(); } finally { timer.Stop(); timer.Dispose(); }
+		return texts;
+	}
+}

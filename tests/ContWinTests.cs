@@ -57,6 +57,16 @@ public class ContWinTests
 	}
 
 	[Fact]
+	public void EachDialogRowOpensItsDialog()
+	{
+		using (var window = new ContWin("ja-JP")) {
+			window.Show();
+			var opened = Dialogs(() => { foreach (int row in new[] { 1, 2, 3, 5, 6, 7, 8 }) Call(window, "ProcessControl", row); });
+			Assert.Equal(new[] { "RotateContour", "ContourToGrid", "GridToContour", "DrawContour", "DrawGrid", "DrawColor", "SettingFolder" }, opened);
+		}
+	}
+
+	[Fact]
 	public void TheSavedWorkFolderIsTheIniFolderContWinHandsOn()
 	{
 		var saved = new MyWorkPath().WorkFolderPath;

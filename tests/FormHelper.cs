@@ -42,12 +42,25 @@ static class FormHelper
 	/// <summary>Runs the action and returns the texts of the message boxes it showed, each answered with its default button.</summary>
 	public static List<string> Messages(Action action)
 	{
+		return Closing(action, f => f.GetType().Name == "MessageBoxForm" ? (string)f.GetType().GetField("msgbox_text", Any).GetValue(f) : null);
+	}
+
+	/// <summary>Runs the action and returns the types of the dialogs it opened, each closed again.</summary>
+	public static List<string> Dialogs(Action action)
+	{
+		var before = Application.OpenForms.Cast<Form>().ToList();
+		return Closing(action, f => before.Contains(f) ? null : f.GetType().Name);
+	}
+
+	static List<string> Closing(Action action, Func<Form, string> pick)
+	{
 		var texts = new List<string>();
 		var timer = new Timer { Interval = 100 };
 		timer.Tick += (s, e) => {
 			foreach (var f in Application.OpenForms.Cast<Form>().ToList()) {
-				if (f.GetType().Name != "MessageBoxForm") continue;
-				texts.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+				string text = pick(f);
+				if (text == null) continue;
+				texts.Add(text);
 				f.Close();
 			}
 		};

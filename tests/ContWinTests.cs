@@ -187,4 +187,44 @@ public class ContWinTests
 		// x = 125 lies outside the contours
 		Assert.Equal(-999f, dep[5, 2, 0]);
 	}
+
+	[Fact]
+	public void TheRotateDialogTurnsAContourFileAboutItsCentre()
+	{
+		string folder = TempFolder();
+		string source = TwoLineContourFile(folder);
+		string destination = Path.Combine(folder, "turned.con");
+		using (var dialog = new RotateContour { IniFolderPath = folder, WorkFolderPath = folder }) {
+			dialog.Show();
+			SetText(dialog, "aSourceTextBox", source);
+			SetText(dialog, "aDestinationTextBox", destination);
+			SetText(dialog, "aCenterXTextBox", "100");
+			SetText(dialog, "aCenterYTextBox", "0");
+			SetText(dialog, "aAngleTextBox", "90");
+			SetText(dialog, "aCenterNewXTextBox", "1000");
+			SetText(dialog, "aCenterNewYTextBox", "2000");
+			SetText(dialog, "aScaleXTextBox", "2");
+			Assert.Equal(new[] { "コンターを回転しました。" }, Messages(() => Click(dialog, "aRotateButton_Click")));
+		}
+		var block = new ContourTool.Data.ContourBlock();
+		new ContourTool.Filer.Filer(block).Open(destination);
+		Assert.Equal(new[] { 10.0, 20.0 }, block.Contours.Select(c => c.Value));
+		// (0, 0) is 100 left of the centre: twice that, turned a quarter, is 200 below the new centre
+		Assert.Equal(1000, block.Contours[0].Points[0].X, 4);
+		Assert.Equal(1800, block.Contours[0].Points[0].Y, 4);
+		Assert.Equal(1000, block.Contours[0].Points[1].X, 4);
+		Assert.Equal(2000, block.Contours[0].Points[1].Y, 4);
+		Assert.Equal(800, block.Contours[1].Points[1].X, 4);
+	}
+
+	[Fact]
+	public void RotatingAMissingFileFailsWithAMessageInTheLanguageAsked()
+	{
+		string message;
+		string missing = Path.Combine(TempFolder(), "none.con");
+		Assert.NotEqual(0, ContWinTool.ContourTool.RotateContours(missing, missing + ".out", "0", "0", "90", "0", "0", "1", "1", "ja", out message));
+		Assert.Equal("元のコンターファイルが読めません。", message);
+		ContWinTool.ContourTool.RotateContours(missing, missing + ".out", "0", "0", "90", "0", "0", "1", "1", "en", out message);
+		Assert.Equal("Cannot read the source contour file.", message);
+	}
 }

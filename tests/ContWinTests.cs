@@ -107,7 +107,7 @@ public class ContWinTests
 	{
 		string folder = TempFolder();
 		string contour = TwoLineContourFile(folder);
-		using (var dialog = new DrawContour { IniFolderPath = folder, WorkFolderPath = folder }) {
+		using (var dialog = InBin(new DrawContour { IniFolderPath = folder, WorkFolderPath = folder })) {
 			dialog.Show();
 			SetText(dialog, "aContourTextBox", contour);
 			Assert.Equal("100", Get<TextBox>(dialog, "aYMaxTextBox").Text);
@@ -134,7 +134,7 @@ public class ContWinTests
 		GridFiler.SaveMdt(grid, 4, 3, "", 0, 0, 10, dep, 2, "{0,8:f2}");
 		string colors = Path.Combine(folder, "c.col");
 		File.WriteAllText(colors, "1\n");
-		foreach (var dialog in new DrawGrid[] { new DrawGrid(), new DrawColor() }) {
+		foreach (var dialog in new DrawGrid[] { InBin(new DrawGrid()), InBin(new DrawColor()) }) {
 			using (dialog) {
 				dialog.IniFolderPath = folder;
 				dialog.Show();
@@ -161,7 +161,7 @@ public class ContWinTests
 	{
 		string folder = TempFolder();
 		string grid = Path.Combine(folder, "out.mdt");
-		using (var dialog = new ContourToGrid { IniFolderPath = folder }) {
+		using (var dialog = InBin(new ContourToGrid { IniFolderPath = folder })) {
 			dialog.Show();
 			SetText(dialog, "aContourTextBox", TwoLineContourFile(folder));
 			Assert.Equal("100", Get<TextBox>(dialog, "aEndYTextBox").Text);
@@ -194,7 +194,7 @@ public class ContWinTests
 		string folder = TempFolder();
 		string source = TwoLineContourFile(folder);
 		string destination = Path.Combine(folder, "turned.con");
-		using (var dialog = new RotateContour { IniFolderPath = folder, WorkFolderPath = folder }) {
+		using (var dialog = InBin(new RotateContour { IniFolderPath = folder, WorkFolderPath = folder })) {
 			dialog.Show();
 			SetText(dialog, "aSourceTextBox", source);
 			SetText(dialog, "aDestinationTextBox", destination);
@@ -226,5 +226,44 @@ public class ContWinTests
 		Assert.Equal("元のコンターファイルが読めません。", message);
 		ContWinTool.ContourTool.RotateContours(missing, missing + ".out", "0", "0", "90", "0", "0", "1", "1", "en", out message);
 		Assert.Equal("Cannot read the source contour file.", message);
+	}
+
+	[Fact]
+	public void GridToContourTracesALineBetweenTheNodesAroundItsValue()
+	{
+		string folder = TempFolder();
+		string grid = Path.Combine(folder, "peak.mdt");
+		var dep = new float[3, 3, 1];
+		dep[1, 1, 0] = 10;
+		GridFiler.SaveMdt(grid, 3, 3, "", 100, 200, 10, dep, 2, "{0,8:f2}");
+		string contour = Path.Combine(folder, "peak.con");
+		using (var dialog = InBin(new GridToContour { IniFolderPath = folder, WorkFolderPath = folder })) {
+			dialog.Show();
+			SetText(dialog, "aGridTextBox", grid);
+			Assert.Equal("10", Get<TextBox>(dialog, "aMaxTextBox").Text);
+			SetText(dialog, "aContourTextBox", contour);
+			SetText(dialog, "aRankMinTextBox", "2.5");
+			SetText(dialog, "aPitchTextBox", "1");
+			Click(dialog, "aAddButton_Click");
+			Assert.Equal(new[] { "コンターを作成しました。" }, Messages(() => Click(dialog, "aOKButton_Click")));
+		}
+		var block = new ContourTool.Data.ContourBlock();
+		new ContourTool.Filer.Filer(block).Open(contour);
+		Assert.Single(block.Contours);
+		Assert.Equal(2.5, block.Contours[0].Value);
+		// a closed ring a quarter of the way from the outer nodes to the peak at (110, 210)
+		Assert.Equal(new double[] { 102.5, 117.5, 202.5, 217.5 }, block.Range);
+		Assert.True(block.Contours[0].Points.IsLoop);
+	}
+
+	[Fact]
+	public void MkcontReportsAMissingGridInItsErrorFile()
+	{
+		string bin = Path.GetDirectoryName(typeof(GridToContour).Assembly.Location);
+		string contour = Path.Combine(TempFolder(), "none.con");
+		File.WriteAllText(Path.Combine(bin, "mkcont.ctl"), "ja\n" + contour + ".mdt\n" + contour + "\n         0\n         0\n         1\n5\n", ShiftJis);
+		using (var process = System.Diagnostics.Process.Start(Path.Combine(bin, "mkcont.exe"))) process.WaitForExit();
+		Assert.Equal("格子データファイルが見つかりません。", File.ReadAllLines(Path.Combine(bin, "mkcont.err"), ShiftJis)[0]);
+		Assert.False(File.Exists(contour));
 	}
 }

@@ -23,6 +23,23 @@ static class FormHelper
 		throw new MissingMemberException(o.GetType().Name, name);
 	}
 
+	/// <summary>
+	/// The dialogs keep their helper programs and files beside the exe. Under the test host that is
+	/// the host's folder, so this points the dialog's paths at bin/, where the build puts the suite.
+	/// </summary>
+	public static T InBin<T>(T form)
+	{
+		string startup = ComTool.MyApplication.StartupPath;
+		string bin = System.IO.Path.GetDirectoryName(typeof(FormHelper).Assembly.Location);
+		for (var t = form.GetType(); t != null; t = t.BaseType) {
+			foreach (var f in t.GetFields(Any | BindingFlags.DeclaredOnly)) {
+				var path = f.FieldType == typeof(string) ? (string)f.GetValue(form) : null;
+				if (path != null && path.StartsWith(startup)) f.SetValue(form, bin + path.Substring(startup.Length));
+			}
+		}
+		return form;
+	}
+
 	public static void SetText(object form, string name, string text) { Get<Control>(form, name).Text = text; }
 
 	public static object Call(object o, string name, params object[] args)

@@ -41,6 +41,16 @@ public class ContWinTests
 		return File.ReadAllLines(Get<string>(form, "myPlotCtlPath"), ShiftJis);
 	}
 
+	// runs the plot program on the control file the dialog wrote, and reads the page it drew
+	static System.Drawing.Bitmap Plot(Form form)
+	{
+		using (var process = System.Diagnostics.Process.Start(Get<string>(form, "myPlotExePath"))) process.WaitForExit();
+		using (var image = System.Drawing.Image.FromFile(Get<string>(form, "myPlotFilePath").Replace('\\', '/')))
+			return new System.Drawing.Bitmap(image);
+	}
+
+	static bool IsWhite(System.Drawing.Color color) { return color.R > 200 && color.G > 200 && color.B > 200; }
+
 	[Fact]
 	public void TheWindowBehindTheLicenceListsItsNineJobsAndMenus()
 	{
@@ -122,6 +132,19 @@ public class ContWinTests
 			Assert.Equal("         0       100         0       100", lines[6]);
 			Assert.Equal("       390", lines[7]);
 			Assert.Equal(new[] { "         2", "         1        10", "         0        20" }, lines.Skip(12));
+
+			// A3 portrait is 420 mm high; at 1:390 the drawn line y = 0 lies 20 mm up, x = 0..100
+			// from 20 mm to 20 + 256.4 mm, at 4 pixels a millimetre; the unchecked line is left out
+			SetText(dialog, "aScaleTextBox", "390");
+			SetText(dialog, "aHeightTextBox", "2.2");
+			Call(dialog, "SaveControlFile");
+			var page = Plot(dialog);
+			Assert.Equal(new System.Drawing.Size(297 * 4, 420 * 4), page.Size);
+			int lineY = (420 - 20) * 4, otherY = (int)((420 - 20 - 100 * 1000 / 390.0) * 4);
+			Assert.All(new[] { 81, 300, 500, 1104 }, x => Assert.False(IsWhite(page.GetPixel(x, lineY))));
+			Assert.True(IsWhite(page.GetPixel(1120, lineY)));
+			Assert.All(Enumerable.Range(70, 1060), x => Assert.True(IsWhite(page.GetPixel(x, otherY))));
+			Assert.All(Enumerable.Range(70, 1060), x => Assert.True(IsWhite(page.GetPixel(x, lineY - 60))));
 		}
 	}
 
@@ -131,15 +154,18 @@ public class ContWinTests
 		string folder = TempFolder();
 		string grid = Path.Combine(folder, "g.mdt");
 		var dep = new float[4, 3, 1];
+		dep[2, 1, 0] = 7;
 		GridFiler.SaveMdt(grid, 4, 3, "", 0, 0, 10, dep, 2, "{0,8:f2}");
 		string colors = Path.Combine(folder, "c.col");
-		File.WriteAllText(colors, "1\n");
+		// rank 0 red below 5, rank 1 blue from 5
+		File.WriteAllText(colors, "1\n     0.000 255   0   0\n     5.000   0   0 255\n");
 		foreach (var dialog in new DrawGrid[] { InBin(new DrawGrid()), InBin(new DrawColor()) }) {
 			using (dialog) {
 				dialog.IniFolderPath = folder;
 				dialog.Show();
 				SetText(dialog, "aGridTextBox", grid);
 				SetText(dialog, "aColorTextBox", colors);
+				SetText(dialog, "aHeightTextBox", "2.2");
 				Assert.Equal("4", Get<TextBox>(dialog, "aXMaxTextBox").Text);
 				Click(dialog, "aAutoScaleButton_Click");
 				Call(dialog, "SaveControlFile");
@@ -151,7 +177,15 @@ public class ContWinTests
 				Assert.Equal("       177", lines[7]);
 				Assert.Equal("         0", lines[12]);
 				Assert.Equal(color ? 14 : 13, lines.Length);
-				if (color) Assert.Equal(colors, lines[13]);
+				if (color) {
+					Assert.Equal(colors, lines[13]);
+					// 1:177 on A4 landscape: node (i, j) lies at 20 + (i * 10) * 1000 / 177 mm
+					var page = Plot(dialog);
+					Func<double, double, System.Drawing.Color> at = (i, j) => page.GetPixel((int)((20 + i * 10000 / 177.0) * 4), (int)((210 - 20 - j * 10000 / 177.0) * 4));
+					Assert.Equal(System.Drawing.Color.Blue.ToArgb(), at(2, 1).ToArgb());
+					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(1, 1).ToArgb());
+					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(2.6, 1).ToArgb());
+				}
 			}
 		}
 	}

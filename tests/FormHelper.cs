@@ -65,11 +65,22 @@ static class FormHelper
 	/// <summary>Runs the action and returns the types of the dialogs it opened, each closed again.</summary>
 	public static List<string> Dialogs(Action action)
 	{
-		var before = Application.OpenForms.Cast<Form>().ToList();
-		return Closing(action, f => before.Contains(f) ? null : f.GetType().Name);
+		return Answer(action, f => f.Close());
 	}
 
-	static List<string> Closing(Action action, Func<Form, string> pick)
+	/// <summary>Runs the action and answers each dialog it opens; returns their types.</summary>
+	public static List<string> Answer(Action action, Action<Form> answer)
+	{
+		var before = Application.OpenForms.Cast<Form>().ToList();
+		return Closing(action, f => {
+			if (before.Contains(f)) return null;
+			before.Add(f);
+			answer(f);
+			return f.GetType().Name;
+		}, false);
+	}
+
+	static List<string> Closing(Action action, Func<Form, string> pick, bool close = true)
 	{
 		var texts = new List<string>();
 		var timer = new Timer { Interval = 100 };
@@ -78,7 +89,7 @@ static class FormHelper
 				string text = pick(f);
 				if (text == null) continue;
 				texts.Add(text);
-				f.Close();
+				if (close) f.Close();
 			}
 		};
 		timer.Start();

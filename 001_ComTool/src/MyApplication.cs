@@ -57,13 +57,12 @@ namespace ComTool
 				if (TempFolder_p == string.Empty) {
 					string aPath;
 					aPath = Environment.GetEnvironmentVariable("TEMP");
-					// GetEnvironmentVariable returns null, not "", for an unset variable, so a
-					// null TEMP passes this test and the resulting path becomes "\ProductName".
-					if (aPath != "") {
+					// GetEnvironmentVariable returns null, not "", for an unset variable.
+					if (!string.IsNullOrEmpty(aPath)) {
 						aPath = aPath + "\\" + Application.ProductName;
 					} else {
 						aPath = Environment.GetEnvironmentVariable("TMP");
-						if (aPath != "") {
+						if (!string.IsNullOrEmpty(aPath)) {
 							aPath = aPath + "\\" + Application.ProductName;
 						} else {
 							aPath = LocalUserAppDataPath;

@@ -1304,10 +1304,10 @@ namespace SVWin_NS {
                 return;
             }
             if (style == FrameStyle.Dashed) {
-                mySubRubberband.PenStyle = PenStyles.Dot;
+                mySubRubberband.PenStyle = PenStyles.PS_DOT;
             }
             else if (style == FrameStyle.Thick) {
-                mySubRubberband.PenStyle = PenStyles.Solid;
+                mySubRubberband.PenStyle = PenStyles.PS_SOLID;
             }
             mySubRubberband.PenColor = backColor;
             mySubRubberband.DrawRectangle(gr, mySubRubberRect.Left, mySubRubberRect.Top, mySubRubberRect.Right, mySubRubberRect.Bottom);
@@ -1576,7 +1576,7 @@ namespace SVWin_NS {
             for (int i = 0; i < myRegions.Count; i++) {
                 MyRegionData region = myRegions[i];
                 Color gridColor = myContourColors.GridColors[i % myContourColors.GridColors.Count];
-                IntPtr oldPen = Gdi32.SelectObject(hDC, Gdi32.CreatePen(PenStyles.Solid, 0, ToRGB(gridColor)));
+                IntPtr oldPen = Gdi32.SelectObject(hDC, Gdi32.CreatePen(PenStyles.PS_SOLID, 0, ToRGB(gridColor)));
                 try {
                     int step = 1;
                     Point pointS = FastTool.LPtoDP(new PointD(region.gsx, region.gsy), aMatrix);
@@ -1607,10 +1607,10 @@ namespace SVWin_NS {
                 return;
             }
             if (style == FrameStyle.Dashed) {
-                myRubberband.PenStyle = PenStyles.Dot;
+                myRubberband.PenStyle = PenStyles.PS_DOT;
             }
             else if (style == FrameStyle.Thick) {
-                myRubberband.PenStyle = PenStyles.Solid;
+                myRubberband.PenStyle = PenStyles.PS_SOLID;
             }
             myRubberband.PenColor = backColor;
             // Draws straight onto the window, not into the cached bitmap, so the next repaint
@@ -1637,17 +1637,17 @@ namespace SVWin_NS {
         /// the padding.
         /// </summary>
         public static string DistanceToString(double aDistance) {
-            if (myDataUnit == DataUnitEnum.Meter) {
+            if (myDataUnit == DataUnitEnum.m) {
                 return string.Format("{0,10:f2}", aDistance);
             }
-            if (myDataUnit == DataUnitEnum.Centimeter) {
+            if (myDataUnit == DataUnitEnum.cm) {
                 return string.Format("{0,10:f1}", aDistance);
             }
             return string.Format("{0,10:f0}", aDistance);
         }
         #endregion
 
-        public static readonly PixelFormat InnerPixelFormat = PixelFormat.Format16bppRgb565;
+        public static readonly PixelFormat InnerPixelFormat = PixelFormat.Format32bppRgb;
         /// <summary>
         /// Used to read the checker's error file.
         /// </summary>
@@ -1661,7 +1661,7 @@ namespace SVWin_NS {
         public static int myDecimaldigits = 0;
         public static bool bOldFormat = false;                //形式切り替えフラグ - アプリ共通
         public static bool myShowGrid = false;
-        public static DataUnitEnum myDataUnit = DataUnitEnum.Meter;  // - アプリ共通
+        public static DataUnitEnum myDataUnit = DataUnitEnum.m;  // - アプリ共通
         public static string myFolderPath = "";
         public static string myContourFilePath = "";
         public static string strExt = ".kei";

@@ -15,7 +15,7 @@ namespace EditGrid_NS
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd,
                        int msg, int wParam, int lParam);
-        private static MyLog Log { get { return ShowColor.Log; } }
+        private static MyLog Log { get { return DepRank.Log; } }
 
         public void ClearImage2()
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Microsoft.VisualBasic.PowerPacks;
 using System.Drawing;
 
 namespace EditGrid_NS

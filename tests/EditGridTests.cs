@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -100,5 +101,94 @@ public class EditGridTests
 		Assert.Equal(new[] { 3, 2 }, nx);
 		Assert.Equal(11f, back[1, 1, 1]);
 		Assert.Equal(5f, dx[1]);
+	}
+
+	static DepRank StartOnSmallGrid(string folder)
+	{
+		string grid = Path.Combine(folder, "g.mdt");
+		File.WriteAllText(grid, "    3    4      0.00      0.00     10.00sample.con\n    1.00    2.00    3.00    4.00\n    4.00 -999.00    6.00    7.00\n    2.00    5.00    8.00    9.00\n");
+		return Start(WriteIni(folder, grid, "xy", 0));
+	}
+
+	// picks the cells as the mouse does and answers SetOnLineVal with the values
+	static void Edit(DepRank window, FunctionEnum function, System.Drawing.Point from, System.Drawing.Point to, string start, string end = "")
+	{
+		Call(window, "SetFunction", function);
+		var opened = Answer(() => Call(window, "EditCells", from, to), dialog => {
+			SetText(dialog, "Text1", start);
+			SetText(dialog, "Text2", end);
+			Click(dialog, "aOKButton_Click");
+		});
+		Assert.Equal(new[] { "SetOnLineVal" }, opened);
+	}
+
+	[Fact]
+	public void ALineEditInterpolatesAlongItsCellsAndUndoAndRedoWalkIt()
+	{
+		using (var window = StartOnSmallGrid(TempFolder())) {
+			var values = Shared<float[,]>("MdtDat");
+			Edit(window, FunctionEnum.Line, new System.Drawing.Point(0, 0), new System.Drawing.Point(2, 0), "1.0", "3.0");
+			Assert.Equal(new[] { 100f, 200f, 300f }, new[] { values[0, 0], values[1, 0], values[2, 0] });
+			Call(window, "Undo");
+			Assert.Equal(new[] { 100f, 400f, 200f }, new[] { values[0, 0], values[1, 0], values[2, 0] });
+			Call(window, "Redo");
+			Assert.Equal(new[] { 100f, 200f, 300f }, new[] { values[0, 0], values[1, 0], values[2, 0] });
+		}
+	}
+
+	[Fact]
+	public void AnAreaEditFillsOnlyTheCellsInside()
+	{
+		using (var window = StartOnSmallGrid(TempFolder())) {
+			var values = Shared<float[,]>("MdtDat");
+			var before = (float[,])values.Clone();
+			Edit(window, FunctionEnum.Plane, new System.Drawing.Point(1, 2), new System.Drawing.Point(0, 1), "5");
+			for (int i = 0; i < 3; i++)
+				for (int j = 0; j < 4; j++)
+					Assert.Equal(i <= 1 && j >= 1 && j <= 2 ? 500f : before[i, j], values[i, j]);
+		}
+	}
+
+	[Fact]
+	public void ANewGridWrittenByNewMeshOpensEmpty()
+	{
+		string folder = TempFolder();
+		string contour = Path.Combine(folder, "c.con");
+		File.WriteAllText(contour, "    2 1 10\n0 0\n30 20\n", ShiftJis);
+		using (var window = StartOnSmallGrid(folder)) {
+			typeof(DepRank).GetField("MdtFile_", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Path.Combine(folder, "new.mdt"));
+			Answer(() => Call(window, "CreateGrid"), dialog => {
+				SetText(dialog, "Text1", "5");
+				SetText(dialog, "Text2", "2");
+				SetText(dialog, "Text3", "10");
+				SetText(dialog, "Text4", "100");
+				SetText(dialog, "Text5", "200");
+				SetText(dialog, "aContTextBox", contour);
+				Click(dialog, "aOKButton_Click");
+			});
+			Assert.Equal(Path.Combine(folder, "new.mdt"), Shared<string>("MdtFile"));
+			var values = Shared<float[,]>("MdtDat");
+			Assert.Equal(new[] { 5, 2 }, new[] { values.GetLength(0), values.GetLength(1) });
+			Assert.All(values.Cast<float>(), v => Assert.Equal(-99900f, v));
+			Assert.Equal(100f, Shared<float>("MdtXorg"));
+		}
+	}
+
+	[Fact]
+	public void TheColourFileTheColourEditorNamesIsLoadedAndRanksTheCells()
+	{
+		string folder = TempFolder();
+		using (var window = StartOnSmallGrid(folder)) {
+			string bin = Path.GetDirectoryName(typeof(EditGridTests).Assembly.Location);
+			App.GetField("ColorEditExePath").SetValue(null, Path.Combine(bin, "ColorEdit.exe"));
+			App.GetField("ColorEditIniFilePath").SetValue(null, Path.Combine(folder, "ColorEdit.ini"));
+			typeof(DepRank).GetField("ColFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
+			Call(window, "EditColors");
+			Assert.Equal(Path.Combine(folder, "g.col"), typeof(DepRank).GetField("ColFile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+			// ten equal steps from 1 to 9, missing cells left out
+			Assert.Equal(9, Shared<int>("MaxColRank"));
+			Assert.Equal(180f, Shared<float[]>("ColRank")[1]);
+			Assert.Equal(820f, Shared<float[]>("ColRank")[9]);
+		}
 	}
 }

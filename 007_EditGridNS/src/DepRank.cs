@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -35,21 +37,48 @@ namespace EditGrid_NS
         private readonly MenuStrip aMenuStrip = new MenuStrip();
         private readonly Label Label3 = new Label { Dock = DockStyle.Top, Height = 20, TextAlign = ContentAlignment.MiddleLeft };
         private readonly PictureBoxEx aGridPictureBox = new PictureBoxEx { Dock = DockStyle.Fill, BackColor = Color.White };
+        private readonly ToolStripMenuItem aContViewMenuItem = new ToolStripMenuItem("等深線表示(&D)") { CheckOnClick = true };
+        private readonly ToolStripComboBox aRegionComboBox = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Visible = false };
+        private readonly ToolStripMenuItem[] aFunctionMenuItems = {
+            new ToolStripMenuItem("点編集(&P)") { Checked = true }, new ToolStripMenuItem("線編集(&L)"), new ToolStripMenuItem("面編集(&A)") };
         // 表示中のセルの大きさ (ピクセル) と格子の左下の位置
         private float myCellSize;
         private PointF myGridOrigin;
+        // 編集ごとの取り消しとやり直し
+        private readonly Stack<MyUndoDataList> myUndoStack = new Stack<MyUndoDataList>();
+        private readonly Stack<MyUndoDataList> myRedoStack = new Stack<MyUndoDataList>();
+        // 線編集の始点、面編集のドラッグの始点
+        private Point? myPickedCell;
+        // 表示していない領域に保存していない変更がある
+        private bool myRegionsChanged;
 
         public DepRank()
         {
             Text = MyApplication.Title;
             ClientSize = new Size(640, 520);
             var file = new ToolStripMenuItem("ファイル(&F)");
+            file.DropDownItems.Add("新規作成(&N)...", null, (s, e) => NewGrid());
             file.DropDownItems.Add("開く(&O)...", null, (s, e) => OpenByDialog());
             file.DropDownItems.Add("上書き保存(&S)", null, (s, e) => SaveGrid(MyApplication.MdtFile));
             file.DropDownItems.Add("名前を付けて保存(&A)...", null, (s, e) => SaveGridAs());
             file.DropDownItems.Add(new ToolStripSeparator());
             file.DropDownItems.Add("終了(&X)", null, (s, e) => Close());
-            aMenuStrip.Items.Add(file);
+            var edit = new ToolStripMenuItem("編集(&E)");
+            edit.DropDownItems.Add(new ToolStripMenuItem("元に戻す(&U)", null, (s, e) => Undo(), Keys.Control | Keys.Z));
+            edit.DropDownItems.Add(new ToolStripMenuItem("やり直し(&R)", null, (s, e) => Redo(), Keys.Control | Keys.Y));
+            edit.DropDownItems.Add(new ToolStripSeparator());
+            foreach (ToolStripMenuItem item in aFunctionMenuItems)
+            {
+                item.Click += (s, e) => SetFunction((FunctionEnum)Array.IndexOf(aFunctionMenuItems, s));
+                edit.DropDownItems.Add(item);
+            }
+            var view = new ToolStripMenuItem("表示(&V)");
+            view.DropDownItems.Add("カラー設定(&C)...", null, (s, e) => EditColors());
+            view.DropDownItems.Add("等深線ファイル(&F)...", null, (s, e) => ChooseContour());
+            view.DropDownItems.Add(aContViewMenuItem);
+            aContViewMenuItem.CheckedChanged += (s, e) => { MyApplication.bContView = aContViewMenuItem.Checked; DrawGrid(); };
+            aRegionComboBox.SelectedIndexChanged += (s, e) => ShowRegion(aRegionComboBox.SelectedIndex);
+            aMenuStrip.Items.AddRange(new ToolStripItem[] { file, edit, view, aRegionComboBox });
             Controls.Add(aGridPictureBox);
             Controls.Add(Label3);
             Controls.Add(aMenuStrip);
@@ -64,6 +93,8 @@ namespace EditGrid_NS
             Load += DepRank_Load;
             FormClosing += DepRank_FormClosing;
             aGridPictureBox.Resize += (s, e) => DrawGrid();
+            aGridPictureBox.MouseDown += aGridPictureBox_MouseDown;
+            aGridPictureBox.MouseUp += aGridPictureBox_MouseUp;
         }
 
         /// <summary>
@@ -74,6 +105,8 @@ namespace EditGrid_NS
             if (myIniFilePath != "" && File.Exists(myIniFilePath)) MyFiler.LoadIniFile(myIniFilePath);
             if (Ini_Title != "") Text = Ini_Title;
             Label3.Text = Ini_Label3_Caption;
+            if (MyApplication.bContExist) MyFiler.LoadCont(MyApplication.sContName);
+            aContViewMenuItem.Checked = MyApplication.bContView;
             if (MyApplication.MdtFile != "") OpenGrid(MyApplication.MdtFile);
         }
 
@@ -85,13 +118,217 @@ namespace EditGrid_NS
             MyApplication.irgn = 0;
             float min, max;
             if (!MyFiler.LoadMdtFileFormat(aPath) || !MyFiler.LoadMdtFile(aPath, out min, out max)) return false;
-            DepMin = min;
-            DepMax = max;
             MyApplication.MdtFile = aPath;
             MyApplication.CFmt = "{0,8:F" + MyApplication.SKeta + "}";
             MyFiler.LoadColorFile(ColFile);
+            myUndoStack.Clear();
+            myRedoStack.Clear();
+            myRegionsChanged = false;
+            aRegionComboBox.Items.Clear();
+            for (int k = 0; k < MyApplication.nrgn; k++) aRegionComboBox.Items.Add(string.Format("領域 {0}", k + 1));
+            aRegionComboBox.Visible = MyApplication.nrgn > 0;
+            if (MyApplication.nrgn > 0) aRegionComboBox.SelectedIndex = MyApplication.irgn;
+            SetDepthRange();
             DrawGrid();
             return true;
+        }
+
+        /// <summary>
+        /// 欠測を除いた、表示中の領域の最小値と最大値 (カラー設定に渡す)。
+        /// </summary>
+        private void SetDepthRange()
+        {
+            float[] values = MyApplication.MdtDat.Cast<float>().Where(v => v > -999 * MyApplication.DepRate).DefaultIfEmpty(0).ToArray();
+            DepMin = values.Min() / MyApplication.DepRate;
+            DepMax = values.Max() / MyApplication.DepRate;
+        }
+
+        /// <summary>
+        /// 表示中の領域の値を書き戻してから、領域 aRegion の値を表示する。
+        /// </summary>
+        private void ShowRegion(int aRegion)
+        {
+            if (aRegion < 0 || aRegion == MyApplication.irgn || MyApplication.MdtDat == null) return;
+            myRegionsChanged |= IsChanged();
+            MyApplication.SaveData();
+            MyApplication.irgn = aRegion;
+            MyApplication.MdtNx = MyApplication.MdtNxs[aRegion];
+            MyApplication.MdtNy = MyApplication.MdtNys[aRegion];
+            MyApplication.MdtXorg = MyApplication.MdtXorgs[aRegion];
+            MyApplication.MdtYorg = MyApplication.MdtYorgs[aRegion];
+            MyApplication.MdtDxy = MyApplication.MdtDxys[aRegion];
+            MyApplication.MdtDat = new float[MyApplication.MdtNx, MyApplication.MdtNy];
+            for (int i = 0; i < MyApplication.MdtNx; i++)
+            {
+                for (int j = 0; j < MyApplication.MdtNy; j++)
+                {
+                    MyApplication.MdtDat[i, j] = (int)Math.Round(MyApplication.Depin[i, j, aRegion] * MyApplication.DepRate, 0);
+                }
+            }
+            MyApplication.MdtDatini = (float[,])MyApplication.MdtDat.Clone();
+            myUndoStack.Clear();
+            myRedoStack.Clear();
+            SetDepthRange();
+            DrawGrid();
+        }
+
+        /// <summary>
+        /// 新しい格子データファイルの名前を決めて NewMesh で作る。NewMesh は OK でも Cancel で閉じるので、
+        /// ファイルが書かれたことで作成を知り、1 領域の XY 形式として開く。
+        /// </summary>
+        private void NewGrid()
+        {
+            using (var dialog = new SaveFileDialog { Filter = "grid files (*.mdt)|*.mdt", InitialDirectory = MyApplication.WorkPath })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK || !AskSave()) return;
+                MdtFile_ = dialog.FileName;
+            }
+            CreateGrid();
+        }
+
+        private void CreateGrid()
+        {
+            DateTime written = File.Exists(MdtFile_) ? File.GetLastWriteTime(MdtFile_) : DateTime.MinValue;
+            using (var newMesh = new NewMesh())
+            {
+                newMesh.ShowDialog(this);
+            }
+            if (!File.Exists(MdtFile_) || File.GetLastWriteTime(MdtFile_) == written) return;
+            MyApplication.myMeshFormat = MeshFormatEnum.XY;
+            MyApplication.nrgn = 0;
+            OpenGrid(MdtFile_);
+        }
+
+        /// <summary>
+        /// カラー設定プログラムに格子と今のカラーファイルを渡し、終わったら、それが返すカラーファイルを読む。
+        /// </summary>
+        private void EditColors()
+        {
+            if (MyApplication.MdtDat == null) return;
+            MyFiler.SaveColorEditIniFile();
+            Process.Start(MyApplication.ColorEditExePath, string.Format("\"{0}\" /LANG:{1}", MyApplication.ColorEditIniFilePath, MyApplication.LangName)).WaitForExit();
+            if (MyFiler.LoadColorEditIniFile() && MyFiler.LoadColorFile(ColFile)) DrawGrid();
+        }
+
+        private void ChooseContour()
+        {
+            using (var dialog = new OpenFileDialog { Filter = "contour files (*.con)|*.con|すべてのファイル (*.*)|*.*", InitialDirectory = MyApplication.WorkPath })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK || !MyFiler.LoadCont(dialog.FileName)) return;
+                MyApplication.sContName = dialog.FileName;
+                MyApplication.bContExist = true;
+                aContViewMenuItem.Checked = true;
+                DrawGrid();
+            }
+        }
+
+        private void SetFunction(FunctionEnum aFunction)
+        {
+            MyApplication.myFunction = aFunction;
+            for (int k = 0; k < aFunctionMenuItems.Length; k++) aFunctionMenuItems[k].Checked = (k == (int)aFunction);
+            myPickedCell = null;
+        }
+
+        /// <summary>
+        /// 点編集はクリックしたセル、線編集は2回クリックした2つのセル、面編集はドラッグした矩形のセル。
+        /// </summary>
+        private void aGridPictureBox_MouseDown(object sender, MouseEventArgs e)
+        {
+            Point? cell = CellAt(e.Location);
+            if (e.Button != MouseButtons.Left || cell == null) return;
+            if (MyApplication.myFunction == FunctionEnum.Point) EditCells(cell.Value, cell.Value);
+            else if (MyApplication.myFunction == FunctionEnum.Plane || myPickedCell == null) myPickedCell = cell;
+            else
+            {
+                Point start = myPickedCell.Value;
+                myPickedCell = null;
+                EditCells(start, cell.Value);
+            }
+        }
+
+        private void aGridPictureBox_MouseUp(object sender, MouseEventArgs e)
+        {
+            Point? cell = CellAt(e.Location);
+            if (MyApplication.myFunction != FunctionEnum.Plane || myPickedCell == null || cell == null) return;
+            Point start = myPickedCell.Value;
+            myPickedCell = null;
+            EditCells(start, cell.Value);
+        }
+
+        private Point? CellAt(Point aPixel)
+        {
+            if (MyApplication.MdtDat == null || myCellSize <= 0) return null;
+            int i = (int)Math.Floor((aPixel.X - myGridOrigin.X) / myCellSize);
+            int j = (int)Math.Floor((myGridOrigin.Y - aPixel.Y) / myCellSize);
+            return (i >= 0 && j >= 0 && i < MyApplication.MdtNx && j < MyApplication.MdtNy) ? new Point(i, j) : (Point?)null;
+        }
+
+        /// <summary>
+        /// SetOnLineVal で値を聞き、点はそのセル、線は始点から終点までのセルに始点の値から終点の値まで
+        /// 比例させた値、面は2つのセルを角とする矩形のすべてのセルに値を入れる。
+        /// </summary>
+        private void EditCells(Point aFrom, Point aTo)
+        {
+            FunctionEnum function = MyApplication.myFunction;
+            MyApplication.OnLineVal[0] = MyApplication.MdtDat[aFrom.X, aFrom.Y];
+            MyApplication.OnLineVal[1] = function == FunctionEnum.Line ? MyApplication.MdtDat[aTo.X, aTo.Y] : float.MinValue;
+            using (var dialog = new SetOnLineVal())
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK) return;
+            }
+            float start = MyApplication.OnLineVal[0], end = MyApplication.OnLineVal[1];
+            var edit = new MyUndoDataList();
+            if (function == FunctionEnum.Line)
+            {
+                int steps = Math.Max(Math.Abs(aTo.X - aFrom.X), Math.Abs(aTo.Y - aFrom.Y));
+                for (int k = 0; k <= steps; k++)
+                {
+                    double t = steps == 0 ? 0 : (double)k / steps;
+                    edit.undodatas.Add(new MyUndoData { x = (int)Math.Round(aFrom.X + (aTo.X - aFrom.X) * t), y = (int)Math.Round(aFrom.Y + (aTo.Y - aFrom.Y) * t),
+                        setval = (float)Math.Round(start + (end - start) * t) });
+                }
+            }
+            else
+            {
+                for (int i = Math.Min(aFrom.X, aTo.X); i <= Math.Max(aFrom.X, aTo.X); i++)
+                    for (int j = Math.Min(aFrom.Y, aTo.Y); j <= Math.Max(aFrom.Y, aTo.Y); j++)
+                        edit.undodatas.Add(new MyUndoData { x = i, y = j, setval = start });
+            }
+            foreach (MyUndoData cell in edit.undodatas)
+            {
+                cell.preval = MyApplication.MdtDat[cell.x, cell.y];
+                MyApplication.MdtDat[cell.x, cell.y] = cell.setval;
+            }
+            myUndoStack.Push(edit);
+            myRedoStack.Clear();
+            DrawGrid();
+        }
+
+        /// <summary>
+        /// 最後の編集の前の値を、逆の順に戻す。
+        /// </summary>
+        private void Undo()
+        {
+            if (myUndoStack.Count == 0) return;
+            MyUndoDataList edit = myUndoStack.Pop();
+            for (int k = edit.Count() - 1; k >= 0; k--)
+            {
+                MyApplication.MdtDat[edit.undodatas[k].x, edit.undodatas[k].y] = edit.undodatas[k].preval;
+            }
+            myRedoStack.Push(edit);
+            DrawGrid();
+        }
+
+        private void Redo()
+        {
+            if (myRedoStack.Count == 0) return;
+            MyUndoDataList edit = myRedoStack.Pop();
+            foreach (MyUndoData cell in edit.undodatas)
+            {
+                MyApplication.MdtDat[cell.x, cell.y] = cell.setval;
+            }
+            myUndoStack.Push(edit);
+            DrawGrid();
         }
 
         private void OpenByDialog()
@@ -110,6 +347,7 @@ namespace EditGrid_NS
             if (MyApplication.MdtDat == null || !MyFiler.SaveMdtFile(aPath)) return false;
             MyApplication.MdtFile = aPath;
             MyApplication.MdtDatini = (float[,])MyApplication.MdtDat.Clone();
+            myRegionsChanged = false;
             return true;
         }
 
@@ -123,7 +361,7 @@ namespace EditGrid_NS
 
         private bool IsChanged()
         {
-            return MyApplication.MdtDat != null && !MyApplication.MdtDat.Cast<float>().SequenceEqual(MyApplication.MdtDatini.Cast<float>());
+            return myRegionsChanged || (MyApplication.MdtDat != null && !MyApplication.MdtDat.Cast<float>().SequenceEqual(MyApplication.MdtDatini.Cast<float>()));
         }
 
         /// <summary>
@@ -180,7 +418,26 @@ namespace EditGrid_NS
                     }
                 }
             }
+            if (MyApplication.bContView) DrawContours(bitmap);
             aGridPictureBox.Image2 = bitmap;
+        }
+
+        /// <summary>
+        /// 等深線を ContColor で重ねる。格子点はセルの中心、等深線の原点は fContOrgX, fContOrgY。
+        /// </summary>
+        private void DrawContours(Bitmap aBitmap)
+        {
+            using (Graphics g = Graphics.FromImage(aBitmap))
+            using (var pen = new Pen(MyApplication.ContColor))
+            {
+                foreach (ContourTool.Data.Contour contour in MyApplication.myBlock.Contours)
+                {
+                    PointF[] points = contour.Points.Select(p => new PointF(
+                        myGridOrigin.X + (float)((p.X - MyApplication.fContOrgX) / MyApplication.MdtDxy + 0.5) * myCellSize,
+                        myGridOrigin.Y - (float)((p.Y - MyApplication.fContOrgY) / MyApplication.MdtDxy + 0.5) * myCellSize)).ToArray();
+                    if (points.Length > 1) g.DrawLines(pen, points);
+                }
+            }
         }
 
         private RectangleF CellRectangle(int i, int j)

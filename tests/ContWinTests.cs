@@ -21,13 +21,6 @@ public class ContWinTests
 		Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo("ja-JP");
 	}
 
-	static string TempFolder()
-	{
-		string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		return folder;
-	}
-
 	// two horizontal lines: 10 along y = 0 and 20 along y = 100, from x = 0 to 100
 	static string TwoLineContourFile(string folder)
 	{

@@ -16,13 +16,6 @@ public class EditGridTests
 
 	static T Shared<T>(string name) { return (T)App.GetField(name).GetValue(null); }
 
-	static string TempFolder()
-	{
-		string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		return folder;
-	}
-
 	// EditGrid.ini: grid, colour file, contour, view flag, origin x, y, contour and grid colours,
 	// format, title, region count, label, unused, three flags
 	static string WriteIni(string folder, string grid, string format, int regions)

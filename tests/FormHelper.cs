@@ -40,6 +40,14 @@ static class FormHelper
 		return form;
 	}
 
+	/// <summary>A new empty folder under the temp folder.</summary>
+	public static string TempFolder()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(folder);
+		return folder;
+	}
+
 	public static void SetText(object form, string name, string text) { Get<Control>(form, name).Text = text; }
 
 	public static object Call(object o, string name, params object[] args)

@@ -16,13 +16,6 @@ public class SVWinTests
 	static readonly Encoding ShiftJis = Encoding.GetEncoding("Shift_JIS");
 	static readonly Type Filer = typeof(SVWin).Assembly.GetType("SVWin_NS.MyFiler");
 
-	static string TempFolder()
-	{
-		string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(folder);
-		return folder;
-	}
-
 	/// <summary>
 	/// Single-grid mode reads svset.txt and SVWin.ini beside the exe and writes svret.txt there.
 	/// Under the test host that folder is the host's, so the test puts them there and takes them

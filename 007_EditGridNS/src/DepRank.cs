@@ -116,8 +116,7 @@ namespace EditGrid_NS
         private bool OpenGrid(string aPath)
         {
             MyApplication.irgn = 0;
-            float min, max;
-            if (!MyFiler.LoadMdtFileFormat(aPath) || !MyFiler.LoadMdtFile(aPath, out min, out max)) return false;
+            if (!MyFiler.LoadMdtFileFormat(aPath) || !MyFiler.LoadMdtFile(aPath)) return false;
             MyApplication.MdtFile = aPath;
             MyApplication.CFmt = "{0,8:F" + MyApplication.SKeta + "}";
             MyFiler.LoadColorFile(ColFile);

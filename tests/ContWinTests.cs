@@ -34,11 +34,12 @@ public class ContWinTests
 		return File.ReadAllLines(Get<string>(form, "myPlotCtlPath"), ShiftJis);
 	}
 
-	// runs the plot program on the control file the dialog wrote, and reads the page it drew
+	// runs the plot program on the control file the dialog wrote, and reads the page it drew from
+	// the path the dialog hands pview
 	static System.Drawing.Bitmap Plot(Form form)
 	{
 		using (var process = System.Diagnostics.Process.Start(Get<string>(form, "myPlotExePath"))) process.WaitForExit();
-		using (var image = System.Drawing.Image.FromFile(Get<string>(form, "myPlotFilePath").Replace('\\', '/')))
+		using (var image = System.Drawing.Image.FromFile(Get<string>(form, "myPlotFilePath")))
 			return new System.Drawing.Bitmap(image);
 	}
 
@@ -170,11 +171,14 @@ public class ContWinTests
 				Assert.Equal("       177", lines[7]);
 				Assert.Equal("         0", lines[12]);
 				Assert.Equal(color ? 14 : 13, lines.Length);
+				// 1:177 on A4 landscape: node (i, j) lies at 20 + (i * 10) * 1000 / 177 mm, and a
+				// pixel (a quarter millimetre) is 177 / 40000 of the pitch
+				var page = Plot(dialog);
+				Func<double, double, System.Drawing.Color> at = (i, j) => page.GetPixel((int)((20 + i * 10000 / 177.0) * 4), (int)((210 - 20 - j * 10000 / 177.0) * 4));
+				// the range's last node has its value drawn to its right and above it
+				if (!color) Assert.Contains(Enumerable.Range(3, 16).SelectMany(dx => Enumerable.Range(1, 6).Select(dy => at(3 + dx * 177 / 40000.0, 2 + dy * 177 / 40000.0))), c => !IsWhite(c));
 				if (color) {
 					Assert.Equal(colors, lines[13]);
-					// 1:177 on A4 landscape: node (i, j) lies at 20 + (i * 10) * 1000 / 177 mm
-					var page = Plot(dialog);
-					Func<double, double, System.Drawing.Color> at = (i, j) => page.GetPixel((int)((20 + i * 10000 / 177.0) * 4), (int)((210 - 20 - j * 10000 / 177.0) * 4));
 					Assert.Equal(System.Drawing.Color.Blue.ToArgb(), at(2, 1).ToArgb());
 					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(1, 1).ToArgb());
 					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(2.6, 1).ToArgb());

@@ -21,7 +21,7 @@ namespace ContWin_NS
         // プリセット初期ファイル、作図の指示ファイル、図面ファイル、作図プログラムとビューア (exe と同じフォルダ)
         private string myPreSetIniFilePath = string.Format("{0}\\DrawContour.ini", ComTool.MyApplication.StartupPath);
         private string myPlotCtlPath = string.Format("{0}\\plot.ctl", ComTool.MyApplication.StartupPath);
-        private string myPlotFilePath = string.Format("{0}\\plot.png", ComTool.MyApplication.StartupPath);
+        private string myPlotFilePath = System.IO.Path.Combine(ComTool.MyApplication.StartupPath, "plot.png");
         private string myPlotExePath = string.Format("{0}\\plot.exe", ComTool.MyApplication.StartupPath);
         private string myPviewExePath = string.Format("{0}\\pview.exe", ComTool.MyApplication.StartupPath);
 

@@ -35,7 +35,7 @@ namespace ContWin_NS
         private string myIniFilePath { get { return string.Format("{0}\\{1}", myIniFolderPath, myIniFileName); } }
         private string myPreSetIniFilePath { get { return string.Format("{0}\\{1}", MyApplication.StartupPath, myIniFileName); } }
         private string myPlotCtlPath = string.Format("{0}\\plot.ctl", MyApplication.StartupPath);
-        private string myPlotFilePath = string.Format("{0}\\plot.png", MyApplication.StartupPath);
+        private string myPlotFilePath = Path.Combine(MyApplication.StartupPath, "plot.png");
         private string myPlotExePath = string.Format("{0}\\plot.exe", MyApplication.StartupPath);
         private string myPviewExePath = string.Format("{0}\\pview.exe", MyApplication.StartupPath);
 

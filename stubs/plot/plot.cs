@@ -139,7 +139,8 @@ static class Plot
 		int ixs = (int)range[0], ixe = (int)range[1], iys = (int)range[2], iye = (int)range[3];
 		myXMin = x0 + (ixs - 1) * pitch;
 		myYMin = y0 + (iys - 1) * pitch;
-		Clip(x0 + (ixe - 1) * pitch, y0 + (iye - 1) * pitch);
+		// the loop below keeps to the range; only the colour cells reach past its edge nodes
+		if (colorFile != null) Clip(x0 + (ixe - 1) * pitch, y0 + (iye - 1) * pitch);
 
 		var ranks = new List<double>();
 		var colors = new List<Color>();

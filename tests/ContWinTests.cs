@@ -237,6 +237,10 @@ public class ContWinTests
 			SetText(dialog, "aScaleXTextBox", "2");
 			Assert.Equal(new[] { "コンターを回転しました。" }, Messages(() => Click(dialog, "aRotateButton_Click")));
 		}
+		using (var dialog = new RotateContour { IniFolderPath = folder }) {
+			dialog.Show();
+			Assert.Equal("100", Get<TextBox>(dialog, "aCenterXTextBox").Text);
+		}
 		var block = new ContourTool.Data.ContourBlock();
 		new ContourTool.Filer.Filer(block).Open(destination);
 		Assert.Equal(new[] { 10.0, 20.0 }, block.Contours.Select(c => c.Value));

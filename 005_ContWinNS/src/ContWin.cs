@@ -354,7 +354,7 @@ namespace ContWin_NS
 			ListView listView = (ListView)sender;
 			// MultiSelect is off, so only the first selected index matters.
 			if(listView.SelectedIndices.Count > 0 )
-				ProcessControl(listView.SelectedIndices[0]);
+				BeginInvoke(new Action<int>(ProcessControl), listView.SelectedIndices[0]);
 		}
 	}
 }

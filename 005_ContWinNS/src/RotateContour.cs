@@ -561,6 +561,7 @@ namespace ContWin_NS {
             // remembered value into a different box.
             myTextBoxList.Add(aSourceTextBox);
             myTextBoxList.Add(aDestinationTextBox);
+            myTextBoxList.Add(aCenterXTextBox);
             myTextBoxList.Add(aCenterYTextBox);
             myTextBoxList.Add(aAngleTextBox);
             myTextBoxList.Add(aCenterNewXTextBox);

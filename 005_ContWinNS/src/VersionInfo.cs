@@ -145,7 +145,7 @@ namespace ContWin_NS
 			string productName = Resource.GetString("コンター処理ライブラリ");
 			aLabel1.Text = productName + " Ver." + Application.ProductVersion;
 			//バージョン日付
-			System.DateTime dt = System.IO.File.GetLastWriteTime(string.Format(@"{0}\contwin.exe",MyApplication.StartupPath));
+			System.DateTime dt = System.IO.File.GetLastWriteTime(string.Format(@"{0}\ContWin.exe",MyApplication.StartupPath));
 			// The year is padded to four digits and the month and day to two, joined by dots
 			// whatever the culture.
 			aLabel2.Text = string.Format("{0:d4}.{1:d2}.{2:d2}",dt.Year,dt.Month,dt.Day);

@@ -175,13 +175,14 @@ public class ContWinTests
 				// pixel (a quarter millimetre) is 177 / 40000 of the pitch
 				var page = Plot(dialog);
 				Func<double, double, System.Drawing.Color> at = (i, j) => page.GetPixel((int)((20 + i * 10000 / 177.0) * 4), (int)((210 - 20 - j * 10000 / 177.0) * 4));
-				// the range's last node has its value drawn to its right and above it
-				if (!color) Assert.Contains(Enumerable.Range(3, 16).SelectMany(dx => Enumerable.Range(1, 6).Select(dy => at(3 + dx * 177 / 40000.0, 2 + dy * 177 / 40000.0))), c => !IsWhite(c));
 				if (color) {
 					Assert.Equal(colors, lines[13]);
 					Assert.Equal(System.Drawing.Color.Blue.ToArgb(), at(2, 1).ToArgb());
 					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(1, 1).ToArgb());
 					Assert.Equal(System.Drawing.Color.Red.ToArgb(), at(2.6, 1).ToArgb());
+				} else {
+					// the range's last node has its value drawn to its right and above it
+					Assert.Contains(Enumerable.Range(3, 16).SelectMany(dx => Enumerable.Range(1, 6).Select(dy => at(3 + dx * 177 / 40000.0, 2 + dy * 177 / 40000.0))), c => !IsWhite(c));
 				}
 			}
 		}

@@ -34,6 +34,10 @@ public class ComToolTests
 		Assert.Equal("0 ≦ 「 角度 」 ＜ 100 となる値を入力してください。", ControlInfo.Message);
 		Assert.False(Validate("10.5", 0, CheckMethods.DecimalMethod));
 		Assert.Equal("「角度」には整数を入力してください。", ControlInfo.Message);
+		// a day in February with no year entered may be the 29th
+		Assert.True(ControlInfo.IsValidated(new List<ControlInfo> {
+			new ControlInfo(new TextBox { Text = "2" }, "月", 0, CheckMethods.Valid | CheckMethods.Month),
+			new ControlInfo(new TextBox { Text = "29" }, "日", 0, CheckMethods.Valid | CheckMethods.Day) }));
 	}
 
 	[Fact]
@@ -74,7 +78,7 @@ public class ComToolTests
 		table.Columns.Add("a", typeof(string));
 		table.Columns.Add("b", typeof(int));
 		table.Rows.Add("東京", 1);
-		table.Rows.Add("大阪", 2);
+		table.Rows.Add("大阪 \"北\"", 2);
 		table.Rows.Add("札幌", 3);
 		string path = Path.GetTempFileName();
 		CSVTool.Save(table, path);
@@ -83,9 +87,11 @@ public class ComToolTests
 		var loaded = table.Clone();
 		CSVTool.Load(loaded, path, 1, 1);
 		Assert.Single(loaded.Rows);
-		Assert.Equal("大阪", loaded.Rows[0][0]);
+		Assert.Equal("大阪 \"北\"", loaded.Rows[0][0]);
 		Assert.Equal(2, loaded.Rows[0][1]);
 		Assert.Equal(new List<string> { "x", "", "y z" }, CSVTool.Split("x,,\"y z\""));
+		// a space before a quoted field, and a quote inside a field that is not quoted
+		Assert.Equal(new List<string> { "a", "b", "5\"" }, CSVTool.Split("a, \"b\",5\""));
 	}
 
 	[Fact]

@@ -290,6 +290,15 @@ public class ContWinTests
 		// a closed ring a quarter of the way from the outer nodes to the peak at (110, 210)
 		Assert.Equal(new double[] { 102.5, 117.5, 202.5, 217.5 }, block.Range);
 		Assert.True(block.Contours[0].Points.IsLoop);
+
+		// a value the ini holds is not listed again when it is added again
+		File.AppendAllText(Path.Combine(folder, "GridtoContour.ini"), "0.1\r\n", ShiftJis);
+		using (var dialog = InBin(new GridToContour { IniFolderPath = folder, WorkFolderPath = folder })) {
+			dialog.Show();
+			SetText(dialog, "aRankMinTextBox", "0.1");
+			Click(dialog, "aAddButton_Click");
+			Assert.Equal(new[] { "0.1", "2.5" }, Get<ListBox>(dialog, "aContourValueListBox").Items.Cast<string>());
+		}
 	}
 
 	[Fact]

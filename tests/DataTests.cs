@@ -67,4 +67,15 @@ public class DataTests
 		block.UndoAddContour();
 		Assert.Single(block.Contours);
 	}
+
+	[Fact]
+	public void BoundsFollowPointsGivenAtOnceOrInBulk()
+	{
+		var contour = new Contour(1, 10.0, new[] { new PointD(0, 0), new PointD(4, 3) });
+		Assert.Equal(new double[] { 0, 4, 0, 3 }, new ContourCollection { contour }.Bounds.Range);
+		contour.Points.AddRange(new[] { new PointD(-2, 8) });
+		Assert.Equal(new double[] { -2, 4, 0, 8 }, contour.Points.Bounds.Range);
+		contour.Points.RemoveRange(0, 1);
+		Assert.Equal(new double[] { -2, 4, 3, 8 }, contour.Points.Bounds.Range);
+	}
 }

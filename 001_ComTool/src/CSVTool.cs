@@ -24,9 +24,11 @@ namespace ComTool
 			var aText = string.Copy(line);
 			while (aText.Trim() != "" ) {
 				int i1 = aText.IndexOf("\"");
-				// Searching from index 1 finds the closing quote only when the opening quote is at
-				// position 0.
-				int i2 = aText.IndexOf("\"",1);
+				// A quote opens a quoted field only at the field's start, after any spaces.
+				if (i1 > 0 && aText.Substring(0, i1).Trim() != "") i1 = -1;
+				// The closing quote is the first one after the opening quote that is not doubled.
+				int i2 = aText.IndexOf("\"", i1 + 1);
+				while (i2 >= 0 && i2 + 1 < aText.Length && aText[i2 + 1] == '"') i2 = aText.IndexOf("\"", i2 + 2);
 				int i3 = aText.IndexOf(",");
 				if (i3 == 0) {
 					aValue = "";
@@ -46,7 +48,7 @@ namespace ComTool
 					if (i2 == i1 + 1 ) {
 						aValue = "";
 					} else {
-						aValue = aText.Substring( i1 + 1, i2-i1-1);
+						aValue = aText.Substring( i1 + 1, i2-i1-1).Replace("\"\"", "\"");
 					}
 					// Skips the closing quote and, if present, the following comma.
 					if (i3 < 0 || aText.Length < i2+2) {
@@ -123,9 +125,8 @@ namespace ComTool
 				foreach (DataRow row in table.Rows) {
 					for (int i = 0; i < count; i++) {
 						if (i>0) sw.Write(",");
-						// Every field is quoted but inner quotes are not escaped, so values
-						// containing quotes or commas will not read back correctly through Split.
-						sw.Write("\"{0}\"",row[i]);
+						// Every field is quoted, and an inner quote is doubled for Split.
+						sw.Write("\"{0}\"",row[i].ToString().Replace("\"", "\"\""));
 					}
 					sw.WriteLine();
 				}
@@ -143,7 +144,7 @@ namespace ComTool
 					var row = view[i];
 					for (int j = 0; j < count; j++ ) {
 						if (j>0) sw.Write(",");
-						sw.Write("\"{0}\"",row[j]);
+						sw.Write("\"{0}\"",row[j].ToString().Replace("\"", "\"\""));
 					}
 					sw.WriteLine();
 				}

@@ -238,11 +238,11 @@ namespace ComTool
 		{
 			Min = 1;
 			// Month and Year come from the last year and month fields validated; if none ran yet,
-			// Month is 0 and the limit is 31.
+			// Month is 0 and the limit is 31, and February without a year allows 29.
 			int aMax = 31;
 			if (Month == 2) {
 				// For example Year 2024 gives 29 and Year 2023 gives 28.
-				aMax = (DateTime.IsLeapYear(Year) ? 29 : 28);
+				aMax = (Year == 0 || DateTime.IsLeapYear(Year) ? 29 : 28);
 			} else if (Month == 4 || Month == 6 || Month == 9 || Month == 11) {
 				aMax--;
 			}

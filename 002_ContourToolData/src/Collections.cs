@@ -18,7 +18,7 @@ namespace ContourTool.Data {
 			// RecalcBounds flag matches the source.
 			this.Bounds_p = source.Bounds_p;
 		}
-		public PointDCollection(IEnumerable<PointD> collection) : base(collection) {}
+		public PointDCollection(IEnumerable<PointD> collection) : base(collection) { this.RecalcBounds = true; }
 		public PointDCollection(int capacity = 0) : base(capacity) {}
 		#endregion
 
@@ -149,8 +149,8 @@ namespace ContourTool.Data {
 		#endregion
 	}
 	/// <summary>
-	/// Collection wrapper that records edits in two flags. Bulk operations go straight to the inner
-	/// List and set neither flag.
+	/// Collection wrapper that records edits in two flags. Reverse goes straight to the inner List
+	/// and sets neither flag.
 	/// </summary>
 	[Serializable]
 	public class MyCollection<T> : Collection<T> {
@@ -187,13 +187,16 @@ namespace ContourTool.Data {
 			this.InnerList.Reverse();
 		}
 		/// <summary>
-		/// Changed and RecalcBounds stay unset, so a PointDCollection keeps returning its old
-		/// Bounds after this call.
+		/// Sets Changed and RecalcBounds, as a single insert does.
 		/// </summary>
 		public void AddRange(IEnumerable<T> collection) {
+			this.Changed = true;
+			this.RecalcBounds = true;
 			this.InnerList.AddRange(collection);
 		}
 		public void InsertRange(int index,IEnumerable<T> collection) {
+			this.Changed = true;
+			this.RecalcBounds = true;
 			this.InnerList.InsertRange(index,collection);
 		}
 		public List<T> GetRange(int index,int count) {
@@ -209,6 +212,8 @@ namespace ContourTool.Data {
 			}
 		}
 		public void RemoveRange(int index,int count) {
+			this.Changed = true;
+			this.RecalcBounds = true;
 			this.InnerList.RemoveRange(index,count);
 		}
 		#endregion

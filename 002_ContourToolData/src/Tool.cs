@@ -453,7 +453,7 @@ namespace ContourTool.Data
         /// <summary>
         /// インチ（Inch）をミリメートル（Millimeter）に換算するときの係数
         /// </summary>
-        public const double InchMM = 25.399;
+        public const double InchMM = 25.4;
 
         /// <summary>
         /// ポイント（Point）をミリメートル（Millimeter）に換算するときの係数

@@ -620,19 +620,19 @@ namespace ContWin_NS
                 string aArgs = "";
                 if (myFormRadioButtonList[0].Checked)
                 {
-                    aArgs = string.Format("{0} -a4 -l /LANG:{1}", myPlotFilePath, myLanguage);
+                    aArgs = string.Format("\"{0}\" -a4 -l /LANG:{1}", myPlotFilePath, myLanguage);
                 }
                 else if (myFormRadioButtonList[1].Checked)
                 {
-                    aArgs = string.Format("{0} -a4 -P /LANG:{1}", myPlotFilePath, myLanguage);
+                    aArgs = string.Format("\"{0}\" -a4 -P /LANG:{1}", myPlotFilePath, myLanguage);
                 }
                 else if (myFormRadioButtonList[2].Checked)
                 {
-                    aArgs = string.Format("{0} -a3 -l /LANG:{1}", myPlotFilePath, myLanguage);
+                    aArgs = string.Format("\"{0}\" -a3 -l /LANG:{1}", myPlotFilePath, myLanguage);
                 }
                 else if (myFormRadioButtonList[3].Checked)
                 {
-                    aArgs = string.Format("{0} -a3 -P /LANG:{1}", myPlotFilePath, myLanguage);
+                    aArgs = string.Format("\"{0}\" -a3 -P /LANG:{1}", myPlotFilePath, myLanguage);
                 }
 
                 Process.Start(myPviewExePath, aArgs);

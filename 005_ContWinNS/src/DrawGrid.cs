@@ -709,7 +709,7 @@ namespace ContWin_NS
             if (File.Exists(myPlotFilePath))
             {
                 string[] aPaper = { "-a4 -l", "-a4 -P", "-a3 -l", "-a3 -P" };
-                Process.Start(myPviewExePath, string.Format("{0} {1} /LANG:{2}", myPlotFilePath, aPaper[myForm], myLanguage));
+                Process.Start(myPviewExePath, string.Format("\"{0}\" {1} /LANG:{2}", myPlotFilePath, aPaper[myForm], myLanguage));
             }
         }
 

@@ -537,7 +537,7 @@ namespace ContWin_NS
           while ((str = sr.ReadLine()) != null)
           {
             // Existing entries are overwritten and extra lines appended. Lines past the end of
-            // this file are never removed.
+            // this file are removed below, so the user's file replaces the preset's values.
             if (myGridtoContourValues.Count > idx)
             {
               myGridtoContourValues[idx] = str;
@@ -548,6 +548,7 @@ namespace ContWin_NS
             }
             idx++;
           }
+          while (myGridtoContourValues.Count > idx) myGridtoContourValues.RemoveAt(idx);
         }
       }
       catch
@@ -916,9 +917,8 @@ namespace ContWin_NS
       {
         string rankStr = string.Format(strContourFormat, (decimal)rank);
         // The key is taken from the rounded text, not from rank, so drifted sums like
-        // 0.30000000000000004 match an existing 0.3. It passes through float precision before
-        // becoming the double key.
-        float rankFlt = Convert.ToSingle(rankStr);
+        // 0.30000000000000004 match an existing 0.3, also one loaded from the ini.
+        double rankFlt = Convert.ToDouble(rankStr);
         if (IsSameContourExist(rankFlt))
         {
           // 同一コンター値が既存のため処理しない。

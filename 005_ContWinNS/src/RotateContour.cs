@@ -857,8 +857,9 @@ namespace ContWin_NS {
                 // The dialog is hidden and this thread blocks until the viewer closes, so the user
                 // cannot change entries while the preview is open.
                 this.Visible = false;
-                System.Diagnostics.Process.Start(
-                                            myViewContourExePath, aArgument).WaitForExit();
+                using (var aProcess = System.Diagnostics.Process.Start(myViewContourExePath, aArgument)) {
+                    aProcess.WaitForExit();
+                }
                 this.Visible = true;
                 Activate();
 

@@ -52,7 +52,7 @@ struct gp_graphics_head { int backend; cairo_t *ct; };
 #define RELOCK(h) do { void *_h; GdipGetDC((h), &_h); } while (0)
 
 /* ---- gdi32: pens, brushes and the state of each device context ---- */
-enum { OBJ_PEN = 1, OBJ_BRUSH = 2 };
+enum { OBJ_PEN = 0x4E4550, OBJ_BRUSH = 0x485242 };    /* tags that no GpFont* begins with */
 typedef struct { int type, style, width, isnull, stock; uint32_t color; } GdiObj;
 static GdiObj null_brush = { OBJ_BRUSH, 0, 0, 1, 1, 0 };
 static GdiObj white_brush = { OBJ_BRUSH, 0, 0, 0, 1, 0xFFFFFF };   /* a new DC's brush and pen */
@@ -83,7 +83,8 @@ static GdiObj *new_obj(int type, int style, int width, uint32_t color)
 void *CreatePen(int style, int width, uint32_t color) { return new_obj(OBJ_PEN, style, width, color); }
 void *CreateSolidBrush(uint32_t color) { return new_obj(OBJ_BRUSH, 0, 0, color); }
 void *GetStockObject(int i) { return i == NULL_BRUSH ? &null_brush : NULL; }
-int DeleteObject(void *h) { GdiObj *o = h; if (o && !o->stock) free(o); return 1; }
+/* A font handle from Font.ToHfont() is the Font's own GpFont*, which the Font frees. */
+int DeleteObject(void *h) { GdiObj *o = h; if (o && !o->stock && (o->type == OBJ_PEN || o->type == OBJ_BRUSH)) free(o); return 1; }
 void *SelectObject(void *hdc, void *h)
 {
     DcState *s = dc(hdc); GdiObj *o = h, *old;

@@ -79,11 +79,17 @@ public class EditGridTests
 		string grid = Path.Combine(folder, "r.mdt");
 		var dep = new float[3, 2, 2];
 		for (int i = 0; i < 3; i++) for (int j = 0; j < 2; j++) { dep[i, j, 0] = i + j; dep[i, j, 1] = 10 + i * j; }
-		GridFilerEx.SaveMdt(grid, 2, new[] { 3, 2 }, new[] { 2, 2 }, new[] { 0f, 5 }, new[] { 0f, 5 }, new[] { 10f, 5 }, dep, 3, "");
-		using (var window = Start(WriteIni(folder, grid, "ij", 2))) {
+		GridFilerEx.SaveMdt(grid, 2, new[] { 3, 2 }, new[] { 2, 2 }, new[] { 1f, 5 }, new[] { 0f, 5 }, new[] { 10f, 5 }, dep, 3, "");
+		// the ini's region count is not the file's: the file's own count sizes the regions
+		DepRank window = null;
+		Assert.Empty(Messages(() => window = Start(WriteIni(folder, grid, "ij", 0))));
+		using (window) {
 			Shared<float[,]>("MdtDat")[2, 1] = 4321;
 			Assert.True((bool)Call(window, "SaveGrid", grid));
+			window.Close();
 		}
+		// the contour origin, here the first region's, goes back to the ini
+		Assert.Equal("1", File.ReadAllLines(Path.Combine(folder, "EditGrid.ini"), ShiftJis)[4]);
 		var back = new float[8, 2, 2];
 		var nx = new int[2]; var ny = new int[2];
 		var x0 = new float[2]; var y0 = new float[2]; var dx = new float[2];

@@ -40,7 +40,10 @@ public class SVWinTests
 
 	static SVWin OpenSingleGrid()
 	{
+		// a run is in one mode; a multi-region test before this one leaves its mode behind
 		SVWin.MaxArea = 1;
+		SVWin.bSuishinTbl = false;
+		SVWin.myRegionNo = 0;
 		var window = new SVWin();
 		// the host's own arguments are not SVWin's: single-grid mode has none
 		typeof(SVWin).GetField("myControlFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, "");
@@ -70,6 +73,9 @@ public class SVWinTests
 				Click(dialog, "aOKButton_Click");
 			});
 			Assert.Equal(new[] { "SVGrid" }, typed);
+			// the File menu's header only opens its menu
+			Get<ToolStripMenuItem>(window, "m_file").PerformClick();
+			Assert.True(window.Visible);
 			window.Close();
 			// (190 - 10) / 25 rounds to 7 cells, so the end is 10 + 7 * 25; 140 / 25 rounds to 6
 			Assert.Equal(new[] { "25", "10", "185", "0", "150", "2" }, File.ReadAllLines(svret));
@@ -121,6 +127,62 @@ public class SVWinTests
 
 		Filer.GetMethod("SaveRegionInfo").Invoke(null, new object[] { loaded });
 		Assert.Equal(new[] { "header", record }, File.ReadAllLines(Path.Combine(folder, "suishin.tbl"), ShiftJis));
+
+		// a fractional mesh, and an end too long for the old layout's six columns
+		var region = loaded[0];
+		region.msh = 2.5;
+		region.gex = 4999.75;
+		loaded[0] = region;
+		Filer.GetMethod("SaveRegionInfo").Invoke(null, new object[] { loaded });
+		Assert.Empty(Messages(() => Assert.True((bool)Filer.GetMethod("LoadControl").Invoke(null, args))));
+		loaded = (List<MyRegionData>)args[1];
+		Assert.Equal(2.5, loaded[0].msh);
+		Assert.Equal(4999.75, loaded[0].gex, 1);
+		Assert.Equal(4000, loaded[0].gey);
 		SVWin.MaxArea = 1;
+	}
+
+	[Fact]
+	public void MultiRegionModeDeletesItsRegionsDownToNone()
+	{
+		string folder = TempFolder();
+		File.WriteAllText(Path.Combine(folder, "0001.kei"), "    2 1 10\n0 0\n5000 4000\n", ShiftJis);
+		string record = "00010001 sample bay".PadRight(38) + " 2     0  5000     0  4000   100  1000  2000  1000  2000    50";
+		File.WriteAllText(Path.Combine(folder, "suishin.tbl"), "header\r\n" + record + "\r\n", ShiftJis);
+		string control = Path.Combine(folder, "ctl.txt");
+		File.WriteAllText(control, folder + "\n1\n\n1\n10\n", ShiftJis);
+		WithStartupFiles("", svret => {
+			var window = new SVWin();
+			typeof(SVWin).GetField("myControlFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, control);
+			SVWin.strExt = ".kei";
+			using (window) {
+				Assert.Empty(Messages(() => window.Show()));
+				Click(window, "m_e_delete_Click");
+				Click(window, "m_e_delete_Click");
+				Assert.Equal("0", Get<Label>(window, "label24").Text);
+				window.Close();
+			}
+		});
+		Assert.EndsWith(" 0", File.ReadAllLines(Path.Combine(folder, "suishin.tbl"), ShiftJis)[1].TrimEnd());
+		SVWin.MaxArea = 1;
+	}
+
+	[Fact]
+	public void APictureBoxKeepsAnImageGivenTwiceAndDropsOneItCannotDraw()
+	{
+		foreach (var box in new PictureBox[] { new SVWin_NS.PictureBoxEx(), new EditGrid_NS.PictureBoxEx() }) {
+			var image2 = box.GetType().GetProperty("Image2");
+			var image = new Bitmap(4, 4);
+			image2.SetValue(box, image);
+			image2.SetValue(box, image);
+			Assert.Equal(4, ((Image)image2.GetValue(box)).Width);
+			using (var form = new Form()) {
+				form.Controls.Add(box);
+				form.Show();
+				image.Dispose();
+				// one warning, not one for each repaint while it is open
+				Assert.Single(Messages(() => { box.Refresh(); box.Refresh(); }));
+			}
+		}
 	}
 }

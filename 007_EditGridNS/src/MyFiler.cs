@@ -366,10 +366,8 @@ namespace EditGrid_NS
                     tw.WriteLine(DepRank.ColFile);
                     tw.WriteLine(MyApplication.sContName);
                     tw.WriteLine(MyApplication.bContView);
-                    // Saves the origin read from the grid file (sContOrg), not the contour origin
-                    // fContOrg that line 5 loads into.
-                    tw.WriteLine(MyApplication.sContOrgX);
-                    tw.WriteLine(MyApplication.sContOrgY);
+                    tw.WriteLine(MyApplication.fContOrgX);
+                    tw.WriteLine(MyApplication.fContOrgY);
                     tw.WriteLine(MyApplication.ToRGBString(MyApplication.ContColor));
                     tw.WriteLine(MyApplication.ToRGBString(MyApplication.ColRankColor[51]));
                     tw.WriteLine(MyApplication.myMeshFormat == MeshFormatEnum.XY ? "xy" : "ij");
@@ -424,7 +422,7 @@ namespace EditGrid_NS
             }
             else
             {
-                EditGridTool.GridFilerEx.LoadMdtSize(aPath, MyApplication.nrgn, out int nx, out int ny, out MyApplication.MdtXorg, out MyApplication.MdtYorg);
+                EditGridTool.GridFilerEx.LoadMdtSize(aPath, out MyApplication.nrgn, out int nx, out int ny, out MyApplication.MdtXorg, out MyApplication.MdtYorg);
                 MyApplication.Depin = new float[nx, ny, MyApplication.nrgn];
                 MyApplication.fContOrgX = MyApplication.MdtXorg;
                 MyApplication.fContOrgY = MyApplication.MdtYorg;

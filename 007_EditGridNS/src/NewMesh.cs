@@ -299,8 +299,8 @@ namespace EditGrid_NS
                 try
                 {
                     TextBox txt = txts[i];
-                    // Size boxes must hold integers of at least 1. Spacing and origin only have to
-                    // parse, so zero or a negative spacing passes this check.
+                    // Size boxes must hold integers of at least 1, and the spacing a positive
+                    // number. The origin only has to parse.
                     if (txt.Name == Text1.Name || txt.Name == Text2.Name)
                     {
                         // int.Parse throws on empty, non-numeric or out-of-range text, and the
@@ -316,6 +316,13 @@ namespace EditGrid_NS
                     else if (txt.Name == Text3.Name || txt.Name == Text4.Name || txt.Name == Text5.Name)
                     {
                         float tmp = float.Parse(txt.Text);
+                        if (txt.Name == Text3.Name && tmp <= 0)
+                        {
+                            Msg = string.Format("正の数を入力してください。");
+                            MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            txt.Focus();
+                            return false;
+                        }
                     }
                 }
                 catch

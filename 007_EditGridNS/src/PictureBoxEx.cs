@@ -40,8 +40,9 @@ namespace EditGrid_NS
                 try
                 {
                     // The previous image is disposed here, so an image assigned to Image2 is owned
-                    // by this control and must not be disposed or reused elsewhere.
-                    ClearImage2();
+                    // by this control and must not be disposed or reused elsewhere. The same image
+                    // given again is kept.
+                    if (value != Image2_p) ClearImage2();
                     Image2_p = value;
                 }
                 finally
@@ -88,6 +89,9 @@ namespace EditGrid_NS
             }
             catch (Exception ex)
             {
+                // The image is dropped first, so the repaints while the box is open do not fail
+                // again.
+                Image2_p = null;
                 Log.WriteLine($"{ex.Message}\n{ex.StackTrace}");
                 MessageBox.Show($"{ex.Message}", "PictureBoxEx", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

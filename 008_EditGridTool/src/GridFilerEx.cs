@@ -12,7 +12,7 @@ namespace EditGridTool
     private static readonly System.Text.Encoding myEncoding = System.Text.Encoding.GetEncoding("Shift_JIS");
 
     public static bool LoadMdtSize(string aMdtPath,
-      int nrgn,out int nxmax,out int nymax, out float xorg, out float yorg)
+      out int nrgn,out int nxmax,out int nymax, out float xorg, out float yorg)
     {
       string line = "";
 
@@ -27,7 +27,6 @@ namespace EditGridTool
         using (System.IO.StreamReader sr = new System.IO.StreamReader(fs, myEncoding))
         {
           line = sr.ReadLine();
-          // nrgn is a value parameter, so the count read here never reaches the caller.
           nrgn = int.Parse(line); // 格子領域数
 
           // Regions are stored in the file from the highest index down to 0.

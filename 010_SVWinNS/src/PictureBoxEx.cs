@@ -42,9 +42,9 @@ namespace SVWin_NS
                 SendMessage(this.Handle, WM_SETREDRAW, 0, 0);
                 try
                 {
-                    // The old image is always disposed here, so the caller must not use it after
-                    // assigning a new one.
-                    ClearImage2();
+                    // The old image is disposed here, so the caller must not use it after
+                    // assigning a new one. The same image given again is kept.
+                    if (value != Image2_p) ClearImage2();
                     Image2_p = value;
                 }
                 finally
@@ -79,7 +79,9 @@ namespace SVWin_NS
             catch (Exception ex)
             {
                 // A paint error is logged and shown instead of being allowed to propagate out of
-                // the paint handler.
+                // the paint handler. The image is dropped first, so the repaints while the box is
+                // open do not fail again.
+                Image2_p = null;
                 Log.WriteLine(string.Format("{0}\n{1}", ex.Message, ex.StackTrace));
                 MessageBox.Show(string.Format("{0}", ex.Message), "PictureBoxEx", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

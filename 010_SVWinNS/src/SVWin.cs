@@ -896,9 +896,9 @@ namespace SVWin_NS {
                                             using (StreamReader sr = new StreamReader(tmpFileName, myEncoding)) {
                                                 string s = sr.ReadLine();
                                                 // Only the first line is read, and its last
-                                                // character is dropped. A one-character line becomes
-                                                // an empty string and counts as no error.
-                                                errStr = s.Substring(0, s.Length - 1);
+                                                // character is dropped. A one-character line, an
+                                                // empty line or an empty file counts as no error.
+                                                if (!string.IsNullOrEmpty(s)) errStr = s.Substring(0, s.Length - 1);
                                             }
                                         }
                                         if (errStr != "") {
@@ -1268,15 +1268,18 @@ namespace SVWin_NS {
                 myZoomDrawRect = RectangleD.FromLTRB(originL.X, originL.Y - aMainPictureHeightMax * myMainScale / myZoom,
                     originL.X + aMainPictureWidthMax * myMainScale / myZoom, originL.Y);
                 label24.Text = myRegions.Count.ToString();
-                // The grid labels always show the first region, whichever region is current.
-                aNxLabel.Text = myRegions[0].nx.ToString();
-                aNyLabel.Text = myRegions[0].ny.ToString();
-                aFromXLabel.Text = DistanceToString(myRegions[0].gsx).Trim();
-                aFromYLabel.Text = DistanceToString(myRegions[0].gsy).Trim();
-                aToXLabel.Text = DistanceToString(myRegions[0].gex).Trim();
-                aToYLabel.Text = DistanceToString(myRegions[0].gey).Trim();
-                aGridLabel.Text = DistanceToString(myRegions[0].msh).Trim();
-                aHeikatukaLabel.Text = myRegions[0].gsmooth.ToString();
+                // The grid labels always show the first region, whichever region is current, and
+                // keep their text when every region has been deleted.
+                if (myRegions.Count > 0) {
+                    aNxLabel.Text = myRegions[0].nx.ToString();
+                    aNyLabel.Text = myRegions[0].ny.ToString();
+                    aFromXLabel.Text = DistanceToString(myRegions[0].gsx).Trim();
+                    aFromYLabel.Text = DistanceToString(myRegions[0].gsy).Trim();
+                    aToXLabel.Text = DistanceToString(myRegions[0].gex).Trim();
+                    aToYLabel.Text = DistanceToString(myRegions[0].gey).Trim();
+                    aGridLabel.Text = DistanceToString(myRegions[0].msh).Trim();
+                    aHeikatukaLabel.Text = myRegions[0].gsmooth.ToString();
+                }
                 aFromLabel.Text = string.Format("{0:f0} , {1:f0}", myZoomDrawRect.Left, myZoomDrawRect.Top);
                 aToLabel.Text = string.Format("{0:f0} , {1:f0}", myZoomDrawRect.Right, myZoomDrawRect.Bottom);
                 if (myFunction == FunctionEnum.RegionSettings) {
@@ -1499,6 +1502,7 @@ namespace SVWin_NS {
                 int color = isShow ? ToRGB(myContourColors.ForeColor) : ToRGB(myContourColors.NotSelectLineColor);
                 IntPtr hFont = myContourValueFont.ToHfont();
                 FastTool.FastDrawAllContourValues(0, hDC, isShow, color, hFont, ContourValueFontHeight, TextDistPixels);
+                Gdi32.DeleteObject(hFont);
             }
         }
 
@@ -2289,7 +2293,6 @@ namespace SVWin_NS {
             this.m_file.Name = "m_file";
             this.m_file.Size = new Size(66, 20);
             this.m_file.Text = "ファイル(&F)";
-            this.m_file.Click += new EventHandler(this.m_f_exit_Click);
             // 
             // m_f_exit
             // 

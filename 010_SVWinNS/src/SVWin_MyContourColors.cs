@@ -442,10 +442,10 @@ namespace SVWin_NS
         /// </summary>
         public void LoadColor()
         {
-            // Only the value list is cleared before reading. The grid colours are appended with
-            // each load, so loading twice duplicates them. The other element colours keep their
-            // current value when the file has no line for them.
+            // The value and grid colour lists are cleared before reading. The other element
+            // colours keep their current value when the file has no line for them.
             myValueColors.Clear();
+            myGridColors.Clear();
 
             try
             {

@@ -343,25 +343,23 @@ namespace SVWin_NS
                 List<string> sortstr = new List<string>();
 
                 // ファイルを読み込みモードで開く
-                using (FileStream fsin = new FileStream(sp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                try
                 {
-                    try
+                    using (FileStream fsin = new FileStream(sp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (StreamReader sr = new StreamReader(fsin, myEncoding))
                     {
-                        using (StreamReader sr = new StreamReader(fsin, myEncoding))
+                        // ファイルの終わりまで読み込む
+                        while ((line = sr.ReadLine()) != null)
                         {
-                            // ファイルの終わりまで読み込む
-                            while ((line = sr.ReadLine()) != null)
-                            {
-                                // ファイルの１行をListに登録
-                                sortstr.Add(line);
-                            }
+                            // ファイルの１行をListに登録
+                            sortstr.Add(line);
                         }
                     }
-                    catch (Exception ex)
-                    {
-                        MessageBox.Show(string.Format("{0}\n{1}\n{2}", sp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return false;
-                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", sp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
                 }
 
                 // The line is chosen by the same myRecno that LoadRegionInfo used, so this index
@@ -387,28 +385,27 @@ namespace SVWin_NS
 
                     if (SVWin.bOldFormat)
                     {
-                        // Old-format fields use ToString, which uses the current culture and has
-                        // no width limit. A value longer than 6 characters shifts every later
-                        // field.
-                        newline.Append(info.gsx.ToString().PadLeft(6, ' '));
-                        newline.Append(info.gex.ToString().PadLeft(6, ' '));
-                        newline.Append(info.gsy.ToString().PadLeft(6, ' '));
-                        newline.Append(info.gey.ToString().PadLeft(6, ' '));
-                        newline.Append(info.msh.ToString().PadLeft(6, ' '));
+                        // Old-format fields use ToString, which uses the current culture, as
+                        // LoadRegionInfo does. A value is rounded to fit its 6 columns.
+                        newline.Append(ToOldField(info.gsx));
+                        newline.Append(ToOldField(info.gex));
+                        newline.Append(ToOldField(info.gsy));
+                        newline.Append(ToOldField(info.gey));
+                        newline.Append(ToOldField(info.msh));
                     }
                     else
                     {
                         if (SVWin.myDecimaldigits == 0)
                         {
-                            string strfmt10d = "{0,10:d}";
-                            string strfmt7d = "{0,7:d}";
-                            // With no decimals the values are truncated, not rounded. For example
-                            // 12.7 is written as 12.
-                            newline.AppendFormat(strfmt10d, (int)info.gsx);
-                            newline.AppendFormat(strfmt10d, (int)info.gex);
-                            newline.AppendFormat(strfmt10d, (int)info.gsy);
-                            newline.AppendFormat(strfmt10d, (int)info.gey);
-                            newline.AppendFormat(strfmt7d, (int)info.msh);
+                            string strfmt10d = "{0,10}";
+                            string strfmt7d = "{0,7}";
+                            // With no decimals in the first field, whole values are written as
+                            // integers and a fractional one, such as a mesh of 2.5, as it is.
+                            newline.AppendFormat(strfmt10d, info.gsx);
+                            newline.AppendFormat(strfmt10d, info.gex);
+                            newline.AppendFormat(strfmt10d, info.gsy);
+                            newline.AppendFormat(strfmt10d, info.gey);
+                            newline.AppendFormat(strfmt7d, info.msh);
                             newline.AppendFormat("{0,3:d}", info.gsmooth);
                         }
                         else
@@ -495,6 +492,19 @@ namespace SVWin_NS
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// 旧形式の6桁の欄: 入りきらない値は小数の桁を減らして丸める
+        /// </summary>
+        private static string ToOldField(double value)
+        {
+            string text = value.ToString();
+            for (int digits = 5; text.Length > 6 && digits >= 0; digits--)
+            {
+                text = Math.Round(value, digits).ToString();
+            }
+            return text.PadLeft(6, ' ');
         }
     }
 }

@@ -104,6 +104,16 @@ public class SVWinTests
 		});
 	}
 
+	// suishin.tbl holding the record as record 1, and ctl.txt naming it; 38 bytes come before the
+	// region count, and characters 4 to 7 name the contour file
+	static string WriteTable(string folder, int count, string regions)
+	{
+		string record = "00010001 sample bay".PadRight(38) + string.Format("{0,2}", count) + regions;
+		File.WriteAllText(Path.Combine(folder, "suishin.tbl"), "header\r\n" + record + "\r\n", ShiftJis);
+		File.WriteAllText(Path.Combine(folder, "ctl.txt"), folder + "\n1\n\n1\n10\n", ShiftJis);
+		return record;
+	}
+
 	[Theory]
 	// the new layout: four 10-column coordinates, a 7-column mesh and a 3-column smoothing per region
 	[InlineData(2, "         0      5000         0      4000    100  0      1000      2000      1000      2000     50  1", 51, 21)]
@@ -112,11 +122,8 @@ public class SVWinTests
 	public void ASuishinTableRecordReadsAndWritesBackTheSame(int count, string regions, int nx, int lastNx)
 	{
 		string folder = TempFolder();
-		// 38 bytes before the region count; characters 4 to 7 name the contour file
-		string record = "00010001 sample bay".PadRight(38) + string.Format("{0,2}", count) + regions;
-		File.WriteAllText(Path.Combine(folder, "suishin.tbl"), "header\r\n" + record + "\r\n", ShiftJis);
+		string record = WriteTable(folder, count, regions);
 		string control = Path.Combine(folder, "ctl.txt");
-		File.WriteAllText(control, folder + "\n1\n\n1\n10\n", ShiftJis);
 		var args = new object[] { control, null };
 		Assert.Empty(Messages(() => Assert.True((bool)Filer.GetMethod("LoadControl").Invoke(null, args))));
 		var loaded = (List<MyRegionData>)args[1];
@@ -147,10 +154,8 @@ public class SVWinTests
 	{
 		string folder = TempFolder();
 		File.WriteAllText(Path.Combine(folder, "0001.kei"), "    2 1 10\n0 0\n5000 4000\n", ShiftJis);
-		string record = "00010001 sample bay".PadRight(38) + " 2     0  5000     0  4000   100  1000  2000  1000  2000    50";
-		File.WriteAllText(Path.Combine(folder, "suishin.tbl"), "header\r\n" + record + "\r\n", ShiftJis);
+		WriteTable(folder, 2, "     0  5000     0  4000   100  1000  2000  1000  2000    50");
 		string control = Path.Combine(folder, "ctl.txt");
-		File.WriteAllText(control, folder + "\n1\n\n1\n10\n", ShiftJis);
 		WithStartupFiles("", svret => {
 			var window = new SVWin();
 			typeof(SVWin).GetField("myControlFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(window, control);

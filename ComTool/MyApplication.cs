@@ -20,8 +20,7 @@ namespace ComTool
 		public static string ProductVersionString
 		{
 			get {
-				char[] c = ".".ToCharArray();
-				string[] ver = Application.ProductVersion.Split(c);
+				string[] ver = Application.ProductVersion.Split('.');
 				return string.Format("Version {0}.{1}", ver[0], ver[1]);
 			}
 		}

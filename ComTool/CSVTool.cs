@@ -21,7 +21,7 @@ namespace ComTool
 		{
 			var aList = new List<string>();
 			string aValue;
-			var aText = string.Copy(line);
+			var aText = line;
 			while (aText.Trim() != "" ) {
 				int i1 = aText.IndexOf("\"");
 				// A quote opens a quoted field only at the field's start, after any spaces.
@@ -82,7 +82,7 @@ namespace ComTool
 					aList.Add(aLine);
 				}
 				for (int i = 0; i < aList.Count - aFooterSkip; i++ ) {
-					aLine = aList[i].ToString();
+					aLine = aList[i];
 					var token = Split(aLine);
 					// Extra tokens are ignored, and missing or empty tokens leave the column at
 					// its default, usually DBNull.

@@ -189,17 +189,17 @@ namespace ContourTool.Data {
 				double x = v1 + Dx;
 				double y = w1 + Dy;
 				double z = x1 + Dz;
-				double f2_2 = x * x + y * y;
-				double f2_3 = Math.Sqrt(f2_2);
-				double f2_99 = Math.Sqrt(f2_2 + z * z);
+				double z1 = x * x + y * y;
+				double xy = Math.Sqrt(z1);
+				double z2 = Math.Sqrt(z1 + z * z);
 				double u1 = f1 * (2 - f1);
 				double p1 = 1 - f1;
-				double slat = Math.Atan(z / f2_3 * (p1 + u1 * 6377397.155 / f2_99));
+				double slat = Math.Atan(z / xy * (p1 + u1 * 6377397.155 / z2));
 				double u2 = Math.Pow(Math.Sin(slat),3);
 				double u3 = Math.Pow(Math.Cos(slat),3);
-				Yj = Math.Atan((z * p1 + u1 * 6377397.155 * u2) / (p1 * (f2_3 - u1 * 6377397.155 * u3)));
+				Yj = Math.Atan((z * p1 + u1 * 6377397.155 * u2) / (p1 * (xy - u1 * 6377397.155 * u3)));
 				Xj = Math.Atan(y / x) + Math.PI;
-				h = f2_3 * Math.Cos(r) + z * Math.Sin(r) - 6377397.155 * Math.Sqrt(1 - u1 * Math.Sin(r) * Math.Sin(r));
+				h = xy * Math.Cos(r) + z * Math.Sin(r) - 6377397.155 * Math.Sqrt(1 - u1 * Math.Sin(r) * Math.Sin(r));
 				h = 0 - h;
 			}
 			Xj = Xj / Math.PI * 180;

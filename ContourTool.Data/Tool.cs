@@ -319,23 +319,23 @@ namespace ContourTool.Data
         {
             // Keyed by distance from points, so the crossings come out ordered along the segment.
             // A corner hit on two edges gives the same distance and is kept only once.
-            SortedList<double, PointD> pdss = new SortedList<double, PointD>();
+            SortedList<double, PointD> crossings = new SortedList<double, PointD>();
 
             // clippds is taken as a closed ring, last point equal to first, so edges are
             // consecutive pairs.
             for (int j = 0; j < clippds.Length - 1; j++)
             {
-                PointD pds = CrossPoint2(clippds[j], clippds[j + 1], points, pointe);
-                if (!pds.IsEmpty)
+                PointD cross = CrossPoint2(clippds[j], clippds[j + 1], points, pointe);
+                if (!cross.IsEmpty)
                 {
-                    double ix = points.Distance(pds);
-                    if (!pdss.ContainsKey(ix))
+                    double distance = points.Distance(cross);
+                    if (!crossings.ContainsKey(distance))
                     {
-                        pdss.Add(ix, pds);
+                        crossings.Add(distance, cross);
                     }
                 }
             }
-            return pdss.Values;
+            return crossings.Values;
         }
 
 
@@ -361,19 +361,19 @@ namespace ContourTool.Data
                                    new PointD(clipRect.Right,clipRect.Top),
                                    new PointD(clipRect.Left,clipRect.Top),
                                };
-            // i1 is the state whose points are kept, and i2 is the state that ends the current
-            // piece. With inside set, points outside the rectangle are kept. Points on an edge (0)
-            // neither add nor break.
-            var i2 = inside ? 1 : -1;
-            var i1 = inside ? -1 : 1;
+            // keepState is the state whose points are kept, and breakState is the state that ends
+            // the current piece. With inside set, points outside the rectangle are kept. Points on
+            // an edge (0) neither add nor break.
+            var breakState = inside ? 1 : -1;
+            var keepState = inside ? -1 : 1;
             for (int i = 0; i < pds.Count - 1; i++)
             {
-                var i3 = CheckRectin(clipRect, pds[i]);
-                if (i3 == i1)
+                var state = CheckRectin(clipRect, pds[i]);
+                if (state == keepState)
                 {
                     ss.Add(pds[i]);
                 }
-                else if (i3 == i2 && ss.Count > 0)
+                else if (state == breakState && ss.Count > 0)
                 {
                     ls.Add(ss);
                     ss = new List<PointD>();
@@ -403,8 +403,8 @@ namespace ContourTool.Data
             // here.
             if (pds.Count > 0)
             {
-                var i3 = CheckRectin(clipRect, pds[pds.Count - 1]);
-                if (i3 == i1)
+                var state = CheckRectin(clipRect, pds[pds.Count - 1]);
+                if (state == keepState)
                 {
                     ss.Add(pds[pds.Count - 1]);
                 }

@@ -393,7 +393,7 @@ namespace ContourTool.Data
                 for (int i = 0; i < aGroupNos.Count; i++) {
                     // Hits from groups not in the list are skipped; the nearest distance is taken
                     // from the first hit in a listed group.
-                    if (Convert.ToInt32(aGroupNos[i]) == gno) {
+                    if (aGroupNos[i] == gno) {
                         select = true; break;
                     }
                 }

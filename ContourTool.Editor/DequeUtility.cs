@@ -34,13 +34,13 @@ namespace ContourTool.Editor
             ICollection collection = source as ICollection;
             if (collection != null)
                 return collection.Count;
-            int num = 0;
+            int count = 0;
             using (IEnumerator<TSource> enumerator = source.GetEnumerator())
             {
                 while (enumerator.MoveNext())
-                    num = checked(num + 1);
+                    count = checked(count + 1);
             }
-            return num;
+            return count;
         }
     }
 }

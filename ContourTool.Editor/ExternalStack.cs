@@ -61,13 +61,13 @@ namespace ContourTool.Editor
             // the item count so far; with Capacity 10, the files are 0000000000, then 0000000010.
             if (Capacity > 0 && PageBuffer.Count >= Capacity)
             {
-                using (FileStream fileStream_p = new FileStream(
+                using (FileStream fileStream = new FileStream(
                     System.IO.Path.Combine(SaveDir, String.Format("{0:D10}", PageCount)), FileMode.Create, FileAccess.Write))
                 {
                     BinaryFormatter binFormatter = new BinaryFormatter();
                     for (int i = 0; i < Capacity; ++i)
                     {
-                        binFormatter.Serialize(fileStream_p, PageBuffer.RemoveFront());
+                        binFormatter.Serialize(fileStream, PageBuffer.RemoveFront());
                         ++PageCount;
                     }
                 }
@@ -86,15 +86,15 @@ namespace ContourTool.Editor
             // Capacity 10, that is 0000000010.
             if (Capacity > 0 && PageBuffer.Count <= 0 && PageCount > 0)
             {
-                string filePath_p = System.IO.Path.Combine(SaveDir, String.Format("{0:D10}", PageCount - Capacity));
-                using (FileStream fileStream_p = new FileStream(
-                    filePath_p, FileMode.Open, FileAccess.Read))
+                string filePath = System.IO.Path.Combine(SaveDir, String.Format("{0:D10}", PageCount - Capacity));
+                using (FileStream fileStream = new FileStream(
+                    filePath, FileMode.Open, FileAccess.Read))
                 {
                     BinaryFormatter binFormatter = new BinaryFormatter();
                     Deque<T> buffer = new Deque<T>(Capacity);
                     for (int i = 0; i < Capacity; ++i)
                     {
-                        buffer.AddBack((T)(binFormatter.Deserialize(fileStream_p)));
+                        buffer.AddBack((T)(binFormatter.Deserialize(fileStream)));
                     }
                     // Items come from the file oldest first. Moving them back to front keeps
                     // PageBuffer ordered oldest to newest.
@@ -104,27 +104,25 @@ namespace ContourTool.Editor
                         --PageCount;
                     }
                 }
-                File.Delete(filePath_p);
+                File.Delete(filePath);
             }
         }
 
         public T Pop()
         {
             PageIn();
-            var element = PageBuffer.RemoveBack();
-            return element;
+            return PageBuffer.RemoveBack();
         }
 
         public T Peek()
         {
             PageIn();
-            var element = PageBuffer[PageBuffer.Count - 1];
-            return element;
+            return PageBuffer[PageBuffer.Count - 1];
         }
 
         public override string ToString()
         {
-            return Name.ToString();
+            return Name;
         }
 
         private string SaveDir

@@ -61,8 +61,8 @@ namespace ContourTool.Editor
             // Enumerating a Stack yields items in pop order. The foreach below therefore runs the
             // commands in the order they were originally pushed.
             Stack<ICommand> RedoCommands = new Stack<ICommand>();
-            int index_p = 0;
-            int batchCount_p = 0;
+            int index = 0;
+            int batchCount = 0;
 
             do
             {
@@ -70,13 +70,13 @@ namespace ContourTool.Editor
                 command = UndoStack.Pop();
                 // Only the first popped command's BatchCount is used; the counts on the rest of
                 // the group are ignored.
-                if (index_p <= 0)
+                if (index <= 0)
                 {
-                    batchCount_p = command.BatchCount;
+                    batchCount = command.BatchCount;
                 }
                 RedoCommands.Push(command);
             }
-            while (++index_p < batchCount_p);
+            while (++index < batchCount);
 
             // The flag is updated before the popped commands run.
             CanUndo = (UndoStack.Count > 0);
@@ -97,20 +97,20 @@ namespace ContourTool.Editor
                 return;
             }
             Stack<ICommand> UndoCommands = new Stack<ICommand>();
-            int index_p = 0;
-            int batchCount_p = 0;
+            int index = 0;
+            int batchCount = 0;
 
             do
             {
                 ICommand command;
                 command = RedoStack.Pop();
-                if (index_p <= 0)
+                if (index <= 0)
                 {
-                    batchCount_p = command.BatchCount;
+                    batchCount = command.BatchCount;
                 }
                 UndoCommands.Push(command);
             }
-            while (++index_p < batchCount_p);
+            while (++index < batchCount);
 
             CanRedo = (RedoStack.Count > 0);
 

@@ -182,11 +182,11 @@ namespace ContWin_NS
 		private void RotateContourProcess()
 		{
 
-			using(RotateContour RotateContour = new RotateContour())
+			using(RotateContour rotateContour = new RotateContour())
 			{
-				RotateContour.WorkFolderPath = this.myWorkFolderPath;
-				RotateContour.IniFolderPath = this.myIniFolderPath;
-				RotateContour.ShowDialog(this);
+				rotateContour.WorkFolderPath = this.myWorkFolderPath;
+				rotateContour.IniFolderPath = this.myIniFolderPath;
+				rotateContour.ShowDialog(this);
 			}
 			
 		}
@@ -194,11 +194,11 @@ namespace ContWin_NS
 		// コンターをグリッドにする
 		private void ContourtoGridProcess()
 		{
-			using(ContourToGrid ContourToGrid = new ContourToGrid())
+			using(ContourToGrid contourToGrid = new ContourToGrid())
 			{
-				ContourToGrid.WorkFolderPath = this.myWorkFolderPath;
-				ContourToGrid.IniFolderPath = this.myIniFolderPath;
-				ContourToGrid.ShowDialog(this);
+				contourToGrid.WorkFolderPath = this.myWorkFolderPath;
+				contourToGrid.IniFolderPath = this.myIniFolderPath;
+				contourToGrid.ShowDialog(this);
 			}
 			
 		}
@@ -206,11 +206,11 @@ namespace ContWin_NS
 		// グリッドをコンターにする
 		private void GridtoContourProcess()
 		{
-			using(GridToContour GridToContour = new GridToContour())
+			using(GridToContour gridToContour = new GridToContour())
 			{
-				GridToContour.WorkFolderPath = this.myWorkFolderPath;
-				GridToContour.IniFolderPath = this.myIniFolderPath;
-				GridToContour.ShowDialog(this);
+				gridToContour.WorkFolderPath = this.myWorkFolderPath;
+				gridToContour.IniFolderPath = this.myIniFolderPath;
+				gridToContour.ShowDialog(this);
 			}
 			
 		}
@@ -230,33 +230,33 @@ namespace ContWin_NS
 		// ドローコンター処理
 		private void DrawContourProcess()
 		{
-			using(DrawContour DrawContour = new DrawContour())
+			using(DrawContour drawContour = new DrawContour())
 			{
-				DrawContour.WorkFolderPath = this.myWorkFolderPath;
-				DrawContour.IniFolderPath = this.myIniFolderPath;
-				DrawContour.ShowDialog(this);
+				drawContour.WorkFolderPath = this.myWorkFolderPath;
+				drawContour.IniFolderPath = this.myIniFolderPath;
+				drawContour.ShowDialog(this);
 			}
 		}
 
 		// ドローグリッド処理
 		private void DrawGridProcess()
 		{
-			using(DrawGrid DrawGrid = new DrawGrid())
+			using(DrawGrid drawGrid = new DrawGrid())
 			{
-				DrawGrid.WorkFolderPath = this.myWorkFolderPath;
-				DrawGrid.IniFolderPath = this.myIniFolderPath;
-				DrawGrid.ShowDialog(this);
+				drawGrid.WorkFolderPath = this.myWorkFolderPath;
+				drawGrid.IniFolderPath = this.myIniFolderPath;
+				drawGrid.ShowDialog(this);
 			}
 		}
 
 		// ドローカラー
 		private void DrawColorProcess()
 		{
-			using(DrawColor DrawColor = new DrawColor())
+			using(DrawColor drawColor = new DrawColor())
 			{
-				DrawColor.WorkFolderPath = this.myWorkFolderPath;
-				DrawColor.IniFolderPath = this.myIniFolderPath;
-				DrawColor.ShowDialog(this);
+				drawColor.WorkFolderPath = this.myWorkFolderPath;
+				drawColor.IniFolderPath = this.myIniFolderPath;
+				drawColor.ShowDialog(this);
 			}
 		}
 
@@ -324,8 +324,8 @@ namespace ContWin_NS
 			System.Windows.Forms.MenuItem menuItem = (System.Windows.Forms.MenuItem)sender;
 			for( int i = 0 ; i < this.myEditMenuItem.Length ; i++)
 			{
-				System.Windows.Forms.MenuItem emnuItem = this.myEditMenuItem[i];
-				if(menuItem.Parent ==emnuItem.Parent && menuItem.Index == emnuItem.Index)
+				System.Windows.Forms.MenuItem editMenuItem = this.myEditMenuItem[i];
+				if(menuItem.Parent ==editMenuItem.Parent && menuItem.Index == editMenuItem.Index)
 				{
 
 					// This assumes the list holds at least as many rows as this array (nine).
@@ -343,9 +343,9 @@ namespace ContWin_NS
 
 		private void aVersionMenuItem_Click(object sender, System.EventArgs e)
 		{
-			using(VersionInfo VersionInfo = new VersionInfo())
+			using(VersionInfo versionInfo = new VersionInfo())
 			{
-				VersionInfo.ShowDialog(this);
+				versionInfo.ShowDialog(this);
 			}
 		}
 

@@ -779,7 +779,7 @@ namespace ContWin_NS {
             // 入力値を保存
             SaveIniFile();
 
-            string msg2 = "";
+            string message = "";
 
             int returnValue;
             // The result always goes to the work file first. It is moved to its final place only
@@ -794,7 +794,7 @@ namespace ContWin_NS {
                                             aCenterNewYTextBox.Text,
                                             aScaleXTextBox.Text,
                                             aScaleYTextBox.Text,
-                                            myLanguage.Substring(0, 2), out msg2);
+                                            myLanguage.Substring(0, 2), out message);
 
             // 処理確認メッセージを表示
             if (returnValue == 0) {
@@ -825,7 +825,7 @@ namespace ContWin_NS {
 
             } else{
                 MessageBox.Show(
-                    msg2,this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    message,this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -837,7 +837,7 @@ namespace ContWin_NS {
                 return;
             }
 
-            string msg2 = "";
+            string message = "";
 
             int returnValue;
             // A preview neither saves the entries nor moves the work file; it only overwrites the
@@ -847,7 +847,7 @@ namespace ContWin_NS {
                 aCenterXTextBox.Text,  aCenterYTextBox.Text,
                 aAngleTextBox.Text,  aCenterNewXTextBox.Text, aCenterNewYTextBox.Text,
                 aScaleXTextBox.Text, aScaleYTextBox.Text,
-                myLanguage.Substring(0, 2), out msg2);
+                myLanguage.Substring(0, 2), out message);
 
             if (returnValue == 0) {
                 // コンター編集ウィンドウ起動
@@ -864,7 +864,7 @@ namespace ContWin_NS {
                 Activate();
 
             } else{
-                MessageBox.Show(msg2, this.Text, 
+                MessageBox.Show(message, this.Text, 
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }

@@ -118,14 +118,14 @@ namespace ContWin_NS
       //
       // HelpNSPath設定
       //
-      string major = Resource.GetString("contwin.chm");
+      string helpFilePath = Resource.GetString("contwin.chm");
       // The help file name comes from resources and is resolved against the startup folder.
-      this.aHelpProvider1.HelpNamespace = Path.Combine(ComTool.MyApplication.StartupPath, major);
+      this.aHelpProvider1.HelpNamespace = Path.Combine(ComTool.MyApplication.StartupPath, helpFilePath);
       //
       // HelpProvider設定
       //
-      string minor = "contwin_htm\\dpmtoc.htm";
-      this.aHelpProvider1.SetHelpKeyword(this, minor);
+      string helpKeyWord = "contwin_htm\\dpmtoc.htm";
+      this.aHelpProvider1.SetHelpKeyword(this, helpKeyWord);
       this.aHelpProvider1.SetHelpNavigator(this, HelpNavigator.Topic);
 
     }
@@ -918,8 +918,8 @@ namespace ContWin_NS
         string rankStr = string.Format(strContourFormat, (decimal)rank);
         // The key is taken from the rounded text, not from rank, so drifted sums like
         // 0.30000000000000004 match an existing 0.3, also one loaded from the ini.
-        double rankFlt = Convert.ToDouble(rankStr);
-        if (IsSameContourExist(rankFlt))
+        double rankValue = Convert.ToDouble(rankStr);
+        if (IsSameContourExist(rankValue))
         {
           // 同一コンター値が既存のため処理しない。
           continue;
@@ -927,7 +927,7 @@ namespace ContWin_NS
         //
         // 上限以上であるため、追加が失敗したら
         //
-        if (!AddContour(rankFlt, rankStr))
+        if (!AddContour(rankValue, rankStr))
         {
           break;
         }
@@ -1055,7 +1055,7 @@ namespace ContWin_NS
       // iniファイルを更新。
       //
       SaveIniFile();
-      string contourtFilePath = this.aContourTextBox.Text.Trim();
+      string contourFilePath = this.aContourTextBox.Text.Trim();
       //
       // 無償の計測支援ソフトmkcont.exe : コンター作成
       //
@@ -1084,7 +1084,7 @@ namespace ContWin_NS
       else
       {
         // Success is reported only when the output file exists. Otherwise nothing is shown.
-        if (File.Exists(contourtFilePath))
+        if (File.Exists(contourFilePath))
         {
           //コンター: 作成OK=編集ボタンEnable
           this.aViewButton.Enabled = true;

@@ -37,15 +37,15 @@ namespace ContWin_NS
 			// Windows フォーム デザイナ サポートに必要です。
 			//
 			InitializeComponent();
-			string a;
-			a = Resource.GetString("contwin.chm");
+			string helpPath;
+			helpPath = Resource.GetString("contwin.chm");
 			// The help file is looked up next to the executable, under the file name held in the
 			// resources.
-			this.aHelpProvider1.HelpNamespace = System.IO.Path.Combine(ComTool.MyApplication.StartupPath, a);
-			a = "contwin_htm\\dpenv.htm";
+			this.aHelpProvider1.HelpNamespace = System.IO.Path.Combine(ComTool.MyApplication.StartupPath, helpPath);
+			helpPath = "contwin_htm\\dpenv.htm";
 			// The help button reads this same keyword back, so F1 and the button open the same
 			// topic.
-			this.aHelpProvider1.SetHelpKeyword(this,a);
+			this.aHelpProvider1.SetHelpKeyword(this,helpPath);
 			this.aHelpProvider1.SetHelpNavigator(this, HelpNavigator.Topic);
 		}
 

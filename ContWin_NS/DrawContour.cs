@@ -232,10 +232,9 @@ namespace ContWin_NS
         {
             myControlInfos.Clear();
 
-            // aFolder holds the "scale" label; it names the scale text box in validation messages.
             string aTitle = Resource.GetString("タイトル");
             string aWindowArea = Resource.GetString("出力範囲");
-            string aFolder = Resource.GetString("スケール");
+            string aScale = Resource.GetString("スケール");
             string aParallel = Resource.GetString("図面内移動");
             string aArrow = Resource.GetString("方位矢印");
             string aAngle = Resource.GetString("北の角度");
@@ -253,7 +252,7 @@ namespace ContWin_NS
             myControlInfos.Add(new ControlInfo(aXMaxTextBox, aWindowArea + " X", 0, CheckMethods.DecimalMethod, null, null, 0));
             myControlInfos.Add(new ControlInfo(aYMinTextBox, aWindowArea + " Y", 0, CheckMethods.DecimalMethod, null, null, 0));
             myControlInfos.Add(new ControlInfo(aYMaxTextBox, aWindowArea + " Y", 0, CheckMethods.DecimalMethod, null, null, 0));
-            myControlInfos.Add(new ControlInfo(aScaleTextBox, aFolder, 0, CheckMethods.DecimalMethod, null, null, 0));
+            myControlInfos.Add(new ControlInfo(aScaleTextBox, aScale, 0, CheckMethods.DecimalMethod, null, null, 0));
 
             myControlInfos.Add(new ControlInfo(aMoveXTextBox, aParallel + " X", 0m, CheckMethods.DecimalMethod, null, null, 0));
             myControlInfos.Add(new ControlInfo(aMoveYTextBox, aParallel + " Y", 0m, CheckMethods.DecimalMethod, null, null, 0));

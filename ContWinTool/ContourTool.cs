@@ -55,7 +55,7 @@ namespace ContWinTool
 			GridInfo returnGridInfo = new GridInfo();
 			try
 			{
-				if (File.Exists(aFilePath) == true)
+				if (File.Exists(aFilePath))
 				{
 					using (FileStream fs = new FileStream(aFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
 					using (StreamReader sr = new StreamReader(fs, Encoding))
@@ -81,13 +81,13 @@ namespace ContWinTool
 							// Substring and throws.
 							for (int i = 0; i < line.Length - 1; i += 8)
 							{
-								double dtmp = MyConvert.ToDouble(line.Substring(i, 8));
+								double value = MyConvert.ToDouble(line.Substring(i, 8));
 								// Values of -999 or less are skipped and never count toward the
 								// range.
-								if (dtmp > -999)
+								if (value > -999)
 								{
-									returnGridInfo.MinGridValue = Math.Min(returnGridInfo.MinGridValue, dtmp);
-									returnGridInfo.MaxGridValue = Math.Max(returnGridInfo.MaxGridValue, dtmp);
+									returnGridInfo.MinGridValue = Math.Min(returnGridInfo.MinGridValue, value);
+									returnGridInfo.MaxGridValue = Math.Max(returnGridInfo.MaxGridValue, value);
 								}
 							}
 						}
@@ -135,17 +135,17 @@ namespace ContWinTool
 			}
 
 			// 用紙（縦横）から図郭領域を引く
-			int dx1 = ixe - ixs + 1;
-			int dy1 = iye - iys + 1;
+			int dx = ixe - ixs + 1;
+			int dy = iye - iys + 1;
 			// A 40 mm margin is reserved on each axis.
 			double dxa = paperwidth - 40.0; //出力幅（mm）
 			double dya = paperheight - 40.0; //出力高（mm）
 			// Scale denominator for each axis, with metres taken to millimetres. For example,
 			// pitch 10 over 100 cells on A4 landscape gives 10*100/257*1000 = 3891.05.
-			double area = pitch * dx1 / dxa * 1000;
-			double baseline = pitch * dy1 / dya * 1000;
+			double scaleX = pitch * dx / dxa * 1000;
+			double scaleY = pitch * dy / dya * 1000;
 			// The larger axis wins so both axes fit, rounded up. The example above gives 3892.
-			return (int)Math.Ceiling(area > baseline ? area : baseline);
+			return (int)Math.Ceiling(scaleX > scaleY ? scaleX : scaleY);
 		}
 
 
@@ -176,15 +176,15 @@ namespace ContWinTool
 			}
 
 			// 用紙（縦横）から図郭領域を引く
-			double dx2 = xe - xs;
-			double dy2 = ye - ys;
+			double dx = xe - xs;
+			double dy = ye - ys;
 			double dxa = paperwidth - 40.0; //出力幅（mm）
 			double dya = paperheight - 40.0; //出力高（mm）
 			// Same rule as the grid overload, but the extents are already in metres, so no pitch
 			// is applied.
-			double area = dx2 / dxa * 1000;
-			double baseline = dy2 / dya * 1000;
-			return (int)Math.Ceiling(area > baseline ? area : baseline);
+			double scaleX = dx / dxa * 1000;
+			double scaleY = dy / dya * 1000;
+			return (int)Math.Ceiling(scaleX > scaleY ? scaleX : scaleY);
 		}
 
 		[DllImport("ContLib.dll", EntryPoint = "kaiten")]

@@ -79,7 +79,6 @@ namespace EditGrid_NS
             this.gsy = 0.0;
             this.gex = 0.0;
             this.gey = 0.0;
-            this.gsy = 0;
             this.nx = 0;
             this.ny = 0;
         }

@@ -39,7 +39,7 @@ namespace EditGrid_NS
         // 格子未定義値
         private float MissValue { get { return -999; } }
         // カラーコンターの最大ランク数
-        private int MAXRANK { get { return 50; } }
+        private int MAXRANK { get { return MyApplication.MAXRANK; } }
         // アプリケーションパス
         private string AppPath { get { return MyApplication.AppPath; } }
         // カラーコンタ設定ﾌｧｲﾙ と 実行ﾌｧｲﾙのﾊﾟｽ
@@ -307,7 +307,7 @@ namespace EditGrid_NS
                         // catch below reports it as "enter an integer".
                         if (int.Parse(txt.Text) <= 0)
                         {
-                            Msg = string.Format("正の整数を入力してください。");
+                            Msg = "正の整数を入力してください。";
                             MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             txt.Focus();
                             return false;
@@ -318,7 +318,7 @@ namespace EditGrid_NS
                         float tmp = float.Parse(txt.Text);
                         if (txt.Name == Text3.Name && tmp <= 0)
                         {
-                            Msg = string.Format("正の数を入力してください。");
+                            Msg = "正の数を入力してください。";
                             MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             txt.Focus();
                             return false;
@@ -330,11 +330,11 @@ namespace EditGrid_NS
                     TextBox txt = txts[i];
                     if (txt.Name == Text1.Name || txt.Name == Text2.Name)
                     {
-                        Msg = string.Format("整数を入力してください。");
+                        Msg = "整数を入力してください。";
                     }
                     else if (txt.Name == Text3.Name || txt.Name == Text4.Name || txt.Name == Text5.Name)
                     {
-                        Msg = string.Format("実数を入力してください。");
+                        Msg = "実数を入力してください。";
                     }
                     MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txt.Focus();
@@ -345,14 +345,14 @@ namespace EditGrid_NS
             // check exists only to give its own message.
             if(aContTextBox.Text == "")
             {
-                Msg = string.Format("コンターファイル名を入力してください。");
+                Msg = "コンターファイル名を入力してください。";
                 MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 aContTextBox.Focus();
                 return false;
             }
             if (!File.Exists(aContTextBox.Text))
             {
-                Msg = string.Format("コンターファイルが見つかりません。");
+                Msg = "コンターファイルが見つかりません。";
                 MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 aContTextBox.Focus();
                 return false;
@@ -361,7 +361,7 @@ namespace EditGrid_NS
             // to exist.
             if (!MyFiler.LoadCheckCont(aContTextBox.Text))
             {
-                Msg = string.Format("コンターファイルを読み込めません。");
+                Msg = "コンターファイルを読み込めません。";
                 MessageBox.Show(Msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 aContTextBox.Focus();
                 return false;
@@ -433,13 +433,13 @@ namespace EditGrid_NS
                 {
                     if (int.Parse(txt.Text) <= 0)
                     {
-                        msg = string.Format("正の整数を入力してください。");
+                        msg = "正の整数を入力してください。";
                         txt.Focus();
                     }
                 }
                 else if (txt.Name == Text3.Name || txt.Name == Text4.Name || txt.Name == Text5.Name)
                 {
-                    float tmp = float.Parse(txt.Text);
+                    float.Parse(txt.Text);
                 }
                 // Clearing the ID makes the next click in a box select all its text again. It is
                 // not cleared when parsing throws.
@@ -449,11 +449,11 @@ namespace EditGrid_NS
             {
                 if (txt.Name == Text1.Name || txt.Name == Text2.Name)
                 {
-                    msg = string.Format("整数を入力してください。");
+                    msg = "整数を入力してください。";
                 }
                 else if (txt.Name == Text3.Name || txt.Name == Text4.Name || txt.Name == Text5.Name)
                 {
-                    msg = string.Format("実数を入力してください。");
+                    msg = "実数を入力してください。";
                 }
                 txt.Focus();
             }

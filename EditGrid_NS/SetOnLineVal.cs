@@ -71,7 +71,7 @@ namespace EditGrid_NS
                         // 100000 and is rejected.
                         if (float.Parse(t.Text) * this.DepRate >= 100000)
                         {
-                            MessageBox.Show(String.Format("データ編集で5桁を超えるデータは指定できません。"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("データ編集で5桁を超えるデータは指定できません。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             t.Focus();
                             return false;
                         }
@@ -79,7 +79,7 @@ namespace EditGrid_NS
                 }
                 catch
                 {
-                    MessageBox.Show(String.Format("実数を入力してください。"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("実数を入力してください。", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     t.Focus();
                     return false;
                 }
@@ -89,19 +89,19 @@ namespace EditGrid_NS
 
         private void aOKButton_Click(System.Object sender, System.EventArgs e)
         {
-            List<TextBox> ts1 = new List<TextBox>();
-            if (this.Text1.Visible) ts1.Add(this.Text1);
-            if (this.Text2.Visible) ts1.Add(this.Text2);
-            if (!IsValid(ts1)) return;
+            List<TextBox> txts = new List<TextBox>();
+            if (this.Text1.Visible) txts.Add(this.Text1);
+            if (this.Text2.Visible) txts.Add(this.Text2);
+            if (!IsValid(txts)) return;
 
             //一時非表示（非表示にしないとWM_CHANGEUISTATEで閉じるときに、処理が止まる（↓というよりは非表示時の処理を通っていない？？）
             this.Text1.Visible = false; this.Text2.Visible = false;
 
             // This uses the list built before the boxes were hidden above, so the Visible reset
             // does not drop entries.
-            for (int i = 0; i < ts1.Count; i++)
+            for (int i = 0; i < txts.Count; i++)
             {   //2行目が空なら、1行目を2行目にコピーする。
-                TextBox t = ts1[i];
+                TextBox t = txts[i];
                 // Only a Line dialog reaches index 1, since Text2 is hidden for Point and Plane.
                 if (i == 1 && t.Text == "") t.Text = this.Text1.Text;
                 // This is the inverse of the division on load, so an entry of 1.5 with DepRate 100
@@ -133,7 +133,7 @@ namespace EditGrid_NS
             }
             catch
             {
-                if (t.Name==this.Text1.Name || t.Name==this.Text2.Name) msg = String.Format("実数を入力してください。"); 
+                if (t.Name==this.Text1.Name || t.Name==this.Text2.Name) msg = "実数を入力してください。"; 
                 t.Focus();
             }
             if (msg != "") MessageBox.Show(msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -93,7 +93,7 @@ namespace EditGrid_NS
                 // again.
                 Image2_p = null;
                 Log.WriteLine($"{ex.Message}\n{ex.StackTrace}");
-                MessageBox.Show($"{ex.Message}", "PictureBoxEx", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "PictureBoxEx", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             base.OnPaint(e);
         }

@@ -210,7 +210,7 @@ namespace EditGrid_NS
             }
 
             string tLine = "";
-            String tYenc = "\"";
+            String tQuote = "\"";
             int tLc = 0;
 
             try
@@ -229,7 +229,7 @@ namespace EditGrid_NS
 
                         // One pair of surrounding double quotes is removed before trailing spaces
                         // are trimmed.
-                        if (tLine.StartsWith(tYenc) && tLine.EndsWith(tYenc))
+                        if (tLine.StartsWith(tQuote) && tLine.EndsWith(tQuote))
                         {
                             tLine = tLine.Substring(1, tLine.Length - 2);
                         }

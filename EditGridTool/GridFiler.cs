@@ -181,14 +181,14 @@ namespace EditGridTool
 
       try
       {
-        using (System.IO.TextWriter sr = new System.IO.StreamWriter(aPath, false, myEncoding))
+        using (System.IO.TextWriter sw = new System.IO.StreamWriter(aPath, false, myEncoding))
         {
           // Origin and spacing are always written with two decimals, whatever their precision was
           // on reading. The contour name follows with no separator from column 40.
           Header = nx.ToString("0").PadLeft(5, ' ') + ny.ToString("0").PadLeft(5, ' ') +
             Xorg.ToString("0.00").PadLeft(10, ' ') + Yorg.ToString("0.00").PadLeft(10, ' ') +
             Dxy.ToString("0.00").PadLeft(10, ' ') + contFName;
-          sr.WriteLine(Header);
+          sw.WriteLine(Header);
           for (int i = 0; i < nx; i++)
           {
             for (int j = 0; j < ny; j += 10)
@@ -201,7 +201,7 @@ namespace EditGridTool
                 Body += string.Format(CFmt, Dep[i, ii, 0]);
               }
 
-              sr.WriteLine(Body);
+              sw.WriteLine(Body);
             }
           }
         }

@@ -35,17 +35,17 @@ namespace EditGridTool
             line = sr.ReadLine();
             // Region header: columns 5-9 ny, 10-14 nx, 15-24 dx, 25-34 xorg, 35-44 yorg. xorg and
             // yorg end up holding region 0's values, since it is read last.
-            int my1 = int.Parse(line.Substring(5, 5)); // 格子 y 数
+            int ny1 = int.Parse(line.Substring(5, 5)); // 格子 y 数
             int nx1 = int.Parse(line.Substring(10, 5)); // 格子 X 数
             xorg = float.Parse(line.Substring(25, 10)); // 格子の左下肩の X 座標
             yorg = float.Parse(line.Substring(35, 10)); // 格子の左下肩の Y 座標
 
             nxmax = System.Math.Max(nxmax, nx1);
-            nymax = System.Math.Max(nymax, my1);
+            nymax = System.Math.Max(nymax, ny1);
 
             // The data lines are only skipped here so that the next region's header can be
             // reached. Each of the ny rows takes ceil(nx/8) lines.
-            for (int j = 0; j < my1; j++)
+            for (int j = 0; j < ny1; j++)
             {
               for (int i = 0; i < nx1; i += 8)
               {
@@ -160,10 +160,10 @@ namespace EditGridTool
 
       try
       {
-        using (System.IO.TextWriter sr = new System.IO.StreamWriter(aPath, false, myEncoding))
+        using (System.IO.TextWriter sw = new System.IO.StreamWriter(aPath, false, myEncoding))
         {
           Header = nrgn.ToString().PadLeft(5, ' ');
-          sr.WriteLine(Header);
+          sw.WriteLine(Header);
 
           // Regions and rows are written in the same reverse order that LoadMdt reads them.
           for (int irgn = nrgn - 1; irgn >= 0; irgn--)
@@ -172,7 +172,7 @@ namespace EditGridTool
             Header = string.Format("mesh {0,5:d}{1,5:d}{2,10:f3}{3,10:f2}{4,10:f2}",
               ny[irgn], nx[irgn], dx[irgn], xorg[irgn], yorg[irgn]);
 
-            sr.WriteLine(Header);
+            sw.WriteLine(Header);
 
             // The passed CFmt is always replaced, so the 10-wide, 3-decimal fields match the
             // Substring(p, 10) reads in LoadMdt. SKeta is not used.
@@ -188,7 +188,7 @@ namespace EditGridTool
                   Header += string.Format(CFmt, Dep[ii, j, irgn]);
                 }
 
-                sr.WriteLine(Header);
+                sw.WriteLine(Header);
               }
             }
           }

@@ -1,7 +1,7 @@
 /* Stand-in for gdi32.dll and FastTool.dll on Linux under Mono (stubs/, not the product's code).
  *
  * GraphicTool.dll.config maps both libraries to the libdrawshim.so that the build makes from this
- * file. Only the exports that 009_GraphicTool calls are here. Under Mono, Graphics.GetHdc() hands
+ * file. Only the exports that GraphicTool calls are here. Under Mono, Graphics.GetHdc() hands
  * out libgdiplus' own GpGraphics* as the "HDC" and marks the Graphics busy, so every drawing call
  * releases it, draws with the libgdiplus flat API and locks it again for the caller's ReleaseHdc.
  * R2_NOT (invert, used by the rubber band so that drawing twice erases) has no GDI+ counterpart:

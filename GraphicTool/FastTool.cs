@@ -125,7 +125,6 @@ namespace GraphicTool
 
         public static System.Drawing.Size LPtoDP(SizeD size, MatrixD aMatrix)
         {
-            System.Drawing.Size sizeTemp;
 
             // A size is measured as the distance between the images of the origin and of (Width,
             // Height), so translation cancels out. E.g. scale 2 and offset (10, 10): (0,0) maps to
@@ -136,9 +135,7 @@ namespace GraphicTool
 
             // Abs keeps the size non-negative when the matrix flips an axis, such as a Y axis
             // pointing up in drawing coordinates.
-            sizeTemp = new System.Drawing.Size(Math.Abs(pts[1].X - pts[0].X), Math. Abs(pts[1].Y - pts[0].Y));
-
-            return sizeTemp;
+            return new System.Drawing.Size(Math.Abs(pts[1].X - pts[0].X), Math.Abs(pts[1].Y - pts[0].Y));
         }
 
         /// <summary>
@@ -158,9 +155,9 @@ namespace GraphicTool
         public static PointD[] DPtoLP(System.Drawing.Point[] pts, MatrixD aMatrix)
         {
             // Inverts a clone so the caller's matrix stays a drawing-to-pixel transform.
-            MatrixD temp = aMatrix.Clone(); temp.Invert();
+            MatrixD inverse = aMatrix.Clone(); inverse.Invert();
 
-            FastSetMatrixElements(temp.Elements);
+            FastSetMatrixElements(inverse.Elements);
             PointD[] pds = new PointD[pts.Length];
             FastTransformPoints2(pts.Length, pts, pds);
 
@@ -169,8 +166,8 @@ namespace GraphicTool
 
         public static PointD DPtoLP(System.Drawing.Point pt, MatrixD aMatrix)
         {
-            MatrixD temp = aMatrix.Clone(); temp.Invert();
-            FastSetMatrixElements(temp.Elements);
+            MatrixD inverse = aMatrix.Clone(); inverse.Invert();
+            FastSetMatrixElements(inverse.Elements);
 
             return FastTransformPoint2(pt);
         }
@@ -181,9 +178,7 @@ namespace GraphicTool
                 { new System.Drawing.Point(0, 0), new System.Drawing.Point(size.Width, size.Height) }
                 ,aMatrix);
 
-            SizeD sdTemp = new SizeD(Math.Abs(pds[1].X - pds[0].X), Math.Abs(pds[1].Y - pds[0].Y));
-
-            return sdTemp ;
+            return new SizeD(Math.Abs(pds[1].X - pds[0].X), Math.Abs(pds[1].Y - pds[0].Y));
         }
 
         /// <summary>

@@ -202,8 +202,8 @@ namespace GraphicTool
         {
             // Polyline with two points draws using whatever pen is currently selected into hDC,
             // and leaves the current position unchanged.
-            Point[] pds = { new Point(xs, ys), new Point(xe, ye) };
-            Polyline(hDC, pds, pds.Length);
+            Point[] pts = { new Point(xs, ys), new Point(xe, ye) };
+            Polyline(hDC, pts, pts.Length);
         }
         #endregion
 

@@ -876,14 +876,14 @@ namespace SVWin_NS {
                                     // requested.
                                     MyFiler.SaveRegionInfo(myRegions);
 
-                                    string tmpFileName = System.IO.Path.Combine(StartupPath, "meshchk.err");
+                                    string errFilePath = System.IO.Path.Combine(StartupPath, "meshchk.err");
                                     string moduleFileName = System.IO.Path.Combine(StartupPath, "meshchk.exe");
                                     string errStr = "";
                                     // If the checker executable is absent, the check is skipped
                                     // and the regions are reloaded as saved.
                                     if (File.Exists(moduleFileName)) {
                                         string argument = string.Format("\"{0}\" \"{1}\"",
-                                            myControlFilePath, tmpFileName);
+                                            myControlFilePath, errFilePath);
                                         // Blocks the UI thread until the checker exits. The
                                         // checker gets the control file path and the path of the
                                         // error file it may write.
@@ -892,8 +892,8 @@ namespace SVWin_NS {
                                         }).WaitForExit();
 
                                         //エラーがあったら、エラーの内容を表す文字列を作る。
-                                        if (File.Exists(tmpFileName)) {
-                                            using (StreamReader sr = new StreamReader(tmpFileName, myEncoding)) {
+                                        if (File.Exists(errFilePath)) {
+                                            using (StreamReader sr = new StreamReader(errFilePath, myEncoding)) {
                                                 string s = sr.ReadLine();
                                                 // Only the first line is read, and its last
                                                 // character is dropped. A one-character line, an

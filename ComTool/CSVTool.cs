@@ -23,38 +23,38 @@ namespace ComTool
 			string aValue;
 			var aText = line;
 			while (aText.Trim() != "" ) {
-				int i1 = aText.IndexOf("\"");
+				int quoteStart = aText.IndexOf("\"");
 				// A quote opens a quoted field only at the field's start, after any spaces.
-				if (i1 > 0 && aText.Substring(0, i1).Trim() != "") i1 = -1;
+				if (quoteStart > 0 && aText.Substring(0, quoteStart).Trim() != "") quoteStart = -1;
 				// The closing quote is the first one after the opening quote that is not doubled.
-				int i2 = aText.IndexOf("\"", i1 + 1);
-				while (i2 >= 0 && i2 + 1 < aText.Length && aText[i2 + 1] == '"') i2 = aText.IndexOf("\"", i2 + 2);
-				int i3 = aText.IndexOf(",");
-				if (i3 == 0) {
+				int quoteEnd = aText.IndexOf("\"", quoteStart + 1);
+				while (quoteEnd >= 0 && quoteEnd + 1 < aText.Length && aText[quoteEnd + 1] == '"') quoteEnd = aText.IndexOf("\"", quoteEnd + 2);
+				int comma = aText.IndexOf(",");
+				if (comma == 0) {
 					aValue = "";
 					aText = aText.Substring(1);
-				} else if (i1 < 0) {
-					if (i3 < 0) {
+				} else if (quoteStart < 0) {
+					if (comma < 0) {
 						aValue = aText;
 						aText = "";
 					} else {
-						aValue = aText.Substring(0,i3);
-						aText = aText.Substring(i3+1);
+						aValue = aText.Substring(0,comma);
+						aText = aText.Substring(comma+1);
 					}
-				} else if (i3 < i1 && i3 >= 0) {
-					aValue = aText.Substring(0,i3);
-					aText = aText.Substring(i3+1);
+				} else if (comma < quoteStart && comma >= 0) {
+					aValue = aText.Substring(0,comma);
+					aText = aText.Substring(comma+1);
 				} else {
-					if (i2 == i1 + 1 ) {
+					if (quoteEnd == quoteStart + 1 ) {
 						aValue = "";
 					} else {
-						aValue = aText.Substring( i1 + 1, i2-i1-1).Replace("\"\"", "\"");
+						aValue = aText.Substring( quoteStart + 1, quoteEnd-quoteStart-1).Replace("\"\"", "\"");
 					}
 					// Skips the closing quote and, if present, the following comma.
-					if (i3 < 0 || aText.Length < i2+2) {
-						aText = aText.Substring(i2+1);
+					if (comma < 0 || aText.Length < quoteEnd+2) {
+						aText = aText.Substring(quoteEnd+1);
 					} else {
-						aText = aText.Substring(i2+2);
+						aText = aText.Substring(quoteEnd+2);
 					}
 				}
 				aList.Add(aValue.Trim());

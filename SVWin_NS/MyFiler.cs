@@ -92,23 +92,23 @@ namespace SVWin_NS
             if (aPath == "")
             {
                 // 等高線図指示ファイルパスを探す
-                string cp = Path.Combine(SVWin.StartupPath, "svset.txt");
+                string svsetPath = Path.Combine(SVWin.StartupPath, "svset.txt");
 
                 // 地域情報を作る
                 MyRegionData region = new MyRegionData();
 
                 // ファイルが見つからないとき
-                if (!File.Exists(cp))
+                if (!File.Exists(svsetPath))
                 {
                     string msg = "指示ファイルが見つかりません。";
-                    MessageBox.Show(string.Format("{0}\n{1}", cp, msg), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format("{0}\n{1}", svsetPath, msg), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
                 try
                 {
                     // ファイルを読み込みモードで開く
-                    using (FileStream fsin = new FileStream(cp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (FileStream fsin = new FileStream(svsetPath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     using (StreamReader sr = new StreamReader(fsin, myEncoding))
                     {
                         // ファイルの１行目を読み込む
@@ -153,7 +153,7 @@ namespace SVWin_NS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", cp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", svsetPath, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
                 aRegions.Add(region);
@@ -222,7 +222,7 @@ namespace SVWin_NS
         public static bool LoadRegionInfo(out List<MyRegionData> aRegions)
         {
             // 地域指示表のパスを探す
-            string sp = Path.Combine(SVWin.myFolderPath, "suishin.tbl");
+            string tablePath = Path.Combine(SVWin.myFolderPath, "suishin.tbl");
 
             // 等高線図の番号
             string line = "";
@@ -233,7 +233,7 @@ namespace SVWin_NS
             try
             {
                 // ファイルを読み込みモードで開く
-                using (FileStream fsin = new FileStream(sp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                using (FileStream fsin = new FileStream(tablePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (StreamReader sr = new StreamReader(fsin, myEncoding))
                     {
@@ -317,7 +317,7 @@ namespace SVWin_NS
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("{0}\n{1}\n{2}", sp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format("{0}\n{1}\n{2}", tablePath, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
@@ -338,14 +338,14 @@ namespace SVWin_NS
             if (SVWin.bSuishinTbl)
             {
                 // 地域指示表のパスを探す
-                string sp = Path.Combine(SVWin.myFolderPath, "suishin.tbl");
+                string tablePath = Path.Combine(SVWin.myFolderPath, "suishin.tbl");
 
                 List<string> sortstr = new List<string>();
 
                 // ファイルを読み込みモードで開く
                 try
                 {
-                    using (FileStream fsin = new FileStream(sp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (FileStream fsin = new FileStream(tablePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     using (StreamReader sr = new StreamReader(fsin, myEncoding))
                     {
                         // ファイルの終わりまで読み込む
@@ -358,7 +358,7 @@ namespace SVWin_NS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", sp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", tablePath, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
@@ -437,7 +437,7 @@ namespace SVWin_NS
 
                 try
                 {
-                    using (TextWriter tw = new StreamWriter(sp, false, myEncoding))
+                    using (TextWriter tw = new StreamWriter(tablePath, false, myEncoding))
                     {
                         for (int i = 0; i < sortstr.Count; ++i)
                         {
@@ -447,13 +447,13 @@ namespace SVWin_NS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", sp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", tablePath, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }
             else
             {
-                string rp = Path.Combine(SVWin.StartupPath, "svret.txt");
+                string svretPath = Path.Combine(SVWin.StartupPath, "svret.txt");
 
                 // Only the first region is written, in the same line order that LoadControl reads
                 // it, after the contour file path line. Note that svret.txt has no path line.
@@ -463,7 +463,7 @@ namespace SVWin_NS
                 try
                 {
                     // ファイルを書き込みモードで開く
-                    using (TextWriter tw = new StreamWriter(rp, false, myEncoding))
+                    using (TextWriter tw = new StreamWriter(svretPath, false, myEncoding))
                     {
                         // メッシュサイズ
                         tw.WriteLine(info.msh.ToString());
@@ -486,7 +486,7 @@ namespace SVWin_NS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", rp, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format("{0}\n{1}\n{2}", svretPath, ex.Message, ex.StackTrace), "MyFiler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
             }

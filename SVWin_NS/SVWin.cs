@@ -991,19 +991,19 @@ namespace SVWin_NS {
             Rectangle clientRect = aMainImagePictureBox.ClientRectangle;
             // The canvas is the drawing extent in pixels at this zoom, but never smaller than the
             // client area. For example, 1050 units at scale 1.5 and zoom 4 gives 2800 pixels.
-            Size sizeA = new Size(Math.Max(clientRect.Width, (int)(myMainDrawRect.Width / myMainScale * myZoom)),
+            Size canvasSize = new Size(Math.Max(clientRect.Width, (int)(myMainDrawRect.Width / myMainScale * myZoom)),
                 Math.Max(clientRect.Height, (int)(myMainDrawRect.Height / myMainScale * myZoom)));
-            AutoScrollSize = sizeA;
+            AutoScrollSize = canvasSize;
 
             Point pointS = FastTool.LPtoDP(pointSL, myRealMainMatrix);
             Point pointE = FastTool.LPtoDP(pointEL, myRealMainMatrix);
             // Scrolls so the selected rectangle is centred in the view, never before the canvas
             // origin. The pixel positions come from the unscrolled matrix, so they are canvas
             // coordinates.
-            Point posA = new Point(
+            Point scrollPosition = new Point(
                 Math.Max(0, pointS.X - (aMainPictureWidthMax - (pointE.X - pointS.X)) / 2),
                 Math.Max(0, pointS.Y - (aMainPictureHeightMax - (pointE.Y - pointS.Y)) / 2));
-            AutoScrollPosition = posA;
+            AutoScrollPosition = scrollPosition;
         }
 
         private void ChangeGuide() {
